@@ -259,9 +259,10 @@ namespace HEXMiner
         //AUTOMINER CODE - BEGIN
         //++++++++++++++++++++++++++++++++++++
         private SerialPort serialPortAvalonTest = new SerialPort();
-        System.String StringFormCaption="";
-        System.String stringApplicationVersion = "ver." + ApplicationVersion.MajorRevision.ToString()
-            + "." + ApplicationVersion.MinorRevision.ToString()
+        System.String stringFormCaption="";
+        static Version ApplicationVersion = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version;
+        System.String stringApplicationVersion = "ver." + ApplicationVersion.Major.ToString()
+            + "." + ApplicationVersion.Minor.ToString()
             + "." + ApplicationVersion.Build.ToString()
             + "." + ApplicationVersion.Revision.ToString();
 
@@ -342,8 +343,8 @@ namespace HEXMiner
                 System.Diagnostics.Process.Start(path + "\\mining_proxy.exe", vStratumConverterOptions.Text);
             }
 
-            StringFormCaption = "HEX Miner " + stringApplicationVersion;
-            this.Text = StringFormCaption;
+            stringFormCaption = "HEX Miner " + stringApplicationVersion;
+            this.Text = stringFormCaption;
 
             SetAddressing();
 

@@ -3,15 +3,6 @@ using System.Collections.Generic;
 using System.IO.Ports;
 using System.Text;
 using System.Windows.Forms;
-using Ini;
-
-using HEXMiner_Library;
-using Ultrapool;
-using Mastercoin;
-using Icarus_;
-using Avalon;
-
-using HEXMiner_Updater;
 
 
 

@@ -111,13 +111,6 @@ namespace HEXMiner
 
 		int FastTracePosition = 0;
 
-		public struct TAddresses
-		{
-			public int DeviceCode;
-			public int Version;
-			public int UartIn;
-		}
-
 		TAddresses ADR = new TAddresses();
 
 		private ComboBox vSerialBaudRate;

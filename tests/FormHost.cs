@@ -1,0 +1,79 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace HEXMiner.Tests
+{
+    /// <summary>
+    /// Opens the program's main window as Program.Main does (with HEXMiner.ini in the working
+    /// directory when the service tabs are wanted) and finds its controls by name.
+    /// </summary>
+    sealed class FormHost : IDisposable
+    {
+        /// <summary>
+        /// A whole settings file in the order iniMake writes it, with the service tabs shown.
+        /// </summary>
+        public const string Settings = "Configuration\n1\n0\n0\n900\n640\n"
+            + "False\nFalse\nTrue\nTrue\nFalse\nTrue\n"
+            + "[Pool]\nhttp://localhost:8332\n[PoolIndex]\n0\n[UserName]\nuser\n[UserNameIndex]\n0\n"
+            + "[Password]\n1\n[PasswordIndex]\n0\n"
+            + "[StratumConverterOptions]\n-o localhost -p 3333\n[StratumConverterOptionsIndex]\n0\n"
+            + "False\n1.2\n450\nFalse\n30\n";
+
+        public readonly HEXMinerMain Form;
+
+        public FormHost(string ini = Settings)
+        {
+            if (ini == null) File.Delete("HEXMiner.ini");
+            else File.WriteAllText("HEXMiner.ini", ini);
+            Form = new HEXMinerMain();
+            Form.Show();
+            Application.DoEvents();
+        }
+
+        public T Get<T>(string name) where T : Control
+        {
+            return (T)Form.Controls.Find(name, true).Single();
+        }
+
+        /// <summary>
+        /// Selects the tab page that holds the control, then clicks it.
+        /// </summary>
+        public void Click(string name)
+        {
+            Button button = Get<Button>(name);
+            Control parent = button.Parent;
+            while (!(parent is TabPage)) parent = parent.Parent;
+            ((TabControl)parent.Parent).SelectedTab = (TabPage)parent;
+            Application.DoEvents();
+            button.PerformClick();
+            Application.DoEvents();
+        }
+
+        /// <summary>
+        /// Pumps the window's messages, so its timer runs, until the condition holds.
+        /// </summary>
+        public bool Wait(Func<bool> condition, int seconds = 20)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (!condition())
+            {
+                if (DateTime.Now > end) return false;
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+            return true;
+        }
+
+        public void Dispose()
+        {
+            Form.Close();
+            Form.Dispose();
+            Application.DoEvents();
+        }
+    }
+}
