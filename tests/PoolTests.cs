@@ -1,0 +1,87 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace HEXMiner.Tests
+{
+    public class PoolTests
+    {
+        static bool Shows(FormHost host, string text) => host.Get<ListBox>("listBoxInfo").Items.Cast<object>().Any(i => i.ToString().StartsWith(text));
+
+        [Fact]
+        public void CpuWorkerFindsSharesThePoolAcceptsAndStops()
+        {
+            var pool = StandIns.StartPool();
+            try
+            {
+                using (var host = new FormHost())
+                {
+                    host.Click("bStart");
+                    Assert.True(host.Wait(() => Shows(host, "Speed: ")));
+                    Assert.True(host.Wait(() => Shows(host, "SharesAccepted: ") && !Shows(host, "SharesAccepted: 0"), 60));
+                    host.Click("bStop");
+                    Assert.True(host.Wait(() => Shows(host, "Hit 'Start' to try again...")));
+                }
+            }
+            finally
+            {
+                StandIns.End(pool);
+            }
+        }
+
+        [Fact]
+        public void PoolThatDoesNotAnswerShowsError()
+        {
+            using (var host = new FormHost())
+            {
+                host.Get<ComboBox>("vPool").Text = "http://localhost:8339";
+                host.Click("bStart");
+                Assert.True(host.Wait(() => Shows(host, "ERROR: ")));
+            }
+        }
+
+        [Fact]
+        public void StratumConverterStartRunsTheStandInBesideTheProgram()
+        {
+            using (var host = new FormHost())
+            {
+                // Under the test host, Application.ExecutablePath is the host's; the program itself
+                // looks beside HEXMiner.exe.
+                typeof(HEXMinerMain).GetField("path", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(host.Form, StandIns.Folder);
+                try
+                {
+                    host.Click("bStartStratum");
+                    Assert.True(host.Wait(() => StandIns.GetWork() != null));
+                    Assert.Contains("\"midstate\": \"", StandIns.GetWork());
+                }
+                finally
+                {
+                    StandIns.EndAll("mining_proxy.exe");
+                }
+            }
+        }
+
+        [Fact]
+        public void FoundShareCarriesItsNonceWhereThePoolReadsItAndADeclinedShareIsReported()
+        {
+            var process = StandIns.StartPool();
+            try
+            {
+                var pool = new Pool("user`1`http://localhost:8332");
+                Work work = pool.GetWorkForIcarusMidstate(false);
+                uint nonce = 0;
+                Assert.True(work.FindShareFromMidState(ref nonce, uint.MaxValue, false));
+                Assert.Equal(nonce, BitConverter.ToUInt32(work.Data, 76));
+                Assert.True(pool.SendShareReadyToSend(work.Data));
+
+                Assert.False(pool.SendShare(work.Current));
+                Assert.StartsWith("Declined Share!", pool.LastServerError);
+            }
+            finally
+            {
+                StandIns.End(process);
+            }
+        }
+    }
+}
