@@ -28,6 +28,25 @@ namespace HEXMiner.Tests
         }
 
         /// <summary>
+        /// Starts the board stand-in with its pty linked at link (relative to the working
+        /// directory, where the form opens COMnn by name).
+        /// </summary>
+        public static Process StartBoard(string link, string options = "")
+        {
+            File.Delete(link);
+            Process board = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(Folder, "board.exe") + "\" " + link + " " + options)
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true
+            });
+            board.OutputDataReceived += (s, e) => { };
+            board.BeginOutputReadLine();
+            DateTime end = DateTime.Now.AddSeconds(20);
+            while (!File.Exists(link) && DateTime.Now < end) System.Threading.Thread.Sleep(50);
+            return board;
+        }
+
+        /// <summary>
         /// A getwork answer from localhost:8332, or null when nothing answers there.
         /// </summary>
         public static string GetWork()

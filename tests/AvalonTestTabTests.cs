@@ -1,0 +1,160 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO.Ports;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+namespace HEXMiner.Tests
+{
+    public class AvalonTestTabTests
+    {
+        static FormHost Connect(string port)
+        {
+            var host = new FormHost();
+            host.Get<ComboBox>("vPortName").Text = port;
+            host.Click("bAConnect");
+            return host;
+        }
+
+        [Fact]
+        public void ConnectsByNameStoresAndReadsBackRegistersAndFlagsAndDropsASilentBoard()
+        {
+            Process board = StandIns.StartBoard("COM12");
+            try
+            {
+                using (var host = Connect("COM12"))
+                {
+                    Assert.True(host.Wait(() => host.Form.Text.StartsWith("HEX Miner ver.") && host.Form.Text.EndsWith(" - Device ver.1.0.0.3 Connected")));
+                    var duty = host.Get<NumericUpDown>("vPWMDuty");
+                    duty.Value = 1234;
+                    host.Click("bWritePWMDuty");
+                    host.Wait(() => false, 1);
+                    duty.Value = 0;
+                    host.Click("bReadPWMDuty");
+                    Assert.True(host.Wait(() => duty.Value == 1234));
+
+                    host.Get<CheckBox>("vFlagSendTestWork").Checked = true;
+                    host.Wait(() => false, 1);
+
+                    var clock = host.Get<NumericUpDown>("vHashClock");
+                    clock.Value = 200;
+                    host.Click("bSetHashClock");
+                    clock.Value = 0;
+                    host.Click("bGetHashClock");
+                    Assert.Equal(200, clock.Value);
+                }
+                using (var host = Connect("COM12"))
+                {
+                    Assert.True(host.Wait(() => host.Form.Text.EndsWith("Connected")));
+                    Assert.False(host.Get<CheckBox>("vFlagSendTestWork").Checked);
+                    host.Click("bReadAVADataFlags");
+                    Assert.True(host.Wait(() => host.Get<CheckBox>("vFlagSendTestWork").Checked));
+                    Assert.False(host.Get<CheckBox>("vFlagSendWork").Checked);
+
+                    StandIns.End(board);
+                    Assert.True(host.Wait(() => host.Form.Text.EndsWith(" - Device Disconnected")));
+                }
+            }
+            finally
+            {
+                StandIns.End(board);
+            }
+        }
+
+        /// <summary>
+        /// A pty pair made by socat: the form opens COM13, the test is the board on the other end.
+        /// </summary>
+        sealed class Wire : IDisposable
+        {
+            readonly Process socat;
+            public readonly SerialPort Port = new SerialPort("COM13.board", 115200);
+            readonly List<byte> received = new List<byte>();
+
+            public Wire()
+            {
+                System.IO.File.Delete("COM13");
+                System.IO.File.Delete("COM13.board");
+                socat = Process.Start("socat", "pty,raw,echo=0,link=COM13 pty,raw,echo=0,link=COM13.board");
+                DateTime end = DateTime.Now.AddSeconds(10);
+                while (!System.IO.File.Exists("COM13.board") && DateTime.Now < end) Thread.Sleep(50);
+                Port.Open();
+            }
+
+            public static byte[] Frame(params int[] bytes)
+            {
+                return bytes.Select(b => (byte)b).Concat(new[] { (byte)bytes.Sum() }).ToArray();
+            }
+
+            public void Send(byte[] frame) => Port.Write(frame, 0, frame.Length);
+
+            /// <summary>
+            /// The bytes the form has sent so far.
+            /// </summary>
+            public List<byte> Received()
+            {
+                while (Port.BytesToRead > 0) received.Add((byte)Port.ReadByte());
+                return received;
+            }
+
+            public void Dispose()
+            {
+                Port.Close();
+                StandIns.End(socat);
+            }
+        }
+
+        static FormHost ConnectTo(Wire wire)
+        {
+            var host = Connect("COM13");
+            Assert.True(host.Wait(() => wire.Received().Count >= 8));
+            wire.Send(Wire.Frame('S', 4, 'R', 0xEE, 0x13, 'U', 'N', 'A', 'C', 3, 0, 0, 1));
+            Assert.True(host.Wait(() => host.Form.Text.EndsWith("Connected")));
+            return host;
+        }
+
+        [Fact]
+        public void BadChecksumIsDroppedAndCountedAndAReadAnswerFillsOnlyTheFieldsItCoversWhole()
+        {
+            using (var wire = new Wire())
+            using (var host = ConnectTo(wire))
+            {
+                byte[] bad = Wire.Frame('S', 1, 'R', 0x0A, 0x0C, 0x34, 0x12);
+                bad[bad.Length - 1]++;
+                wire.Send(bad);
+                Assert.True(host.Wait(() => host.Get<NumericUpDown>("vCSBad").Value == 1));
+                // The form shows, each tick, what the last answer of that tick covers.
+                wire.Send(Wire.Frame('S', 1, 'R', 0x00, 0x68, 0x02, 0x01));
+                Assert.True(host.Wait(() => host.Get<NumericUpDown>("vLastVoltage").Value == 0x0102));
+                wire.Send(Wire.Frame('S', 1, 'R', 0xEE, 0x13, 0x55, 0x55));
+                host.Wait(() => false, 1);
+                Assert.Equal(0, host.Get<NumericUpDown>("vPWMDuty").Value);
+                Assert.Equal(0, host.Get<NumericUpDown>("vRefVoltage").Value);
+                Assert.Equal(0x43414E55, host.Get<NumericUpDown>("vDeviceCode").Value);
+            }
+        }
+
+        [Fact]
+        public void WriteFrameCarriesTheWordsOfTheRamImageAndTheirChecksum()
+        {
+            using (var wire = new Wire())
+            using (var host = ConnectTo(wire))
+            {
+                wire.Received().Clear();
+                host.Get<NumericUpDown>("vPWMDuty").Value = 0x1234;
+                host.Click("bWritePWMDuty");
+                byte[] expected = Wire.Frame('S', 1, 'W', 0x0A, 0x0C, 0x34, 0x12);
+                Assert.True(host.Wait(() => Contains(wire.Received(), expected)));
+            }
+        }
+
+        static bool Contains(List<byte> bytes, byte[] part)
+        {
+            for (int i = 0; i + part.Length <= bytes.Count; i++)
+                if (bytes.Skip(i).Take(part.Length).SequenceEqual(part)) return true;
+            return false;
+        }
+    }
+}
