@@ -15,10 +15,11 @@ namespace HEXMiner.Tests
     sealed class FormHost : IDisposable
     {
         /// <summary>
-        /// A whole settings file in the order iniMake writes it, with the service tabs shown.
+        /// A whole settings file in the order iniMake writes it, with the service tabs shown. Global
+        /// Statistics is off: on, it clears the info list every few ticks for its Avalon rows.
         /// </summary>
         public const string Settings = "Configuration\n1\n0\n0\n900\n640\n"
-            + "False\nFalse\nTrue\nTrue\nFalse\nTrue\n"
+            + "False\nFalse\nFalse\nTrue\nFalse\nTrue\n"
             + "[Pool]\nhttp://localhost:8332\n[PoolIndex]\n0\n[UserName]\nuser\n[UserNameIndex]\n0\n"
             + "[Password]\n1\n[PasswordIndex]\n0\n"
             + "[StratumConverterOptions]\n-o localhost -p 3333\n[StratumConverterOptionsIndex]\n0\n"
@@ -33,6 +34,7 @@ namespace HEXMiner.Tests
             Form = new HEXMinerMain();
             Form.Show();
             Application.DoEvents();
+            System.Threading.SynchronizationContext.SetSynchronizationContext(new FormContext(Form));
         }
 
         public T Get<T>(string name) where T : Control
@@ -49,7 +51,7 @@ namespace HEXMiner.Tests
             Control parent = button.Parent;
             while (!(parent is TabPage)) parent = parent.Parent;
             ((TabControl)parent.Parent).SelectedTab = (TabPage)parent;
-            Application.DoEvents();
+            Wait(() => button.CanSelect, 5);
             button.PerformClick();
             Application.DoEvents();
         }
@@ -67,6 +69,21 @@ namespace HEXMiner.Tests
                 System.Threading.Thread.Sleep(10);
             }
             return true;
+        }
+
+        /// <summary>
+        /// As under Application.Run, the worker's reports come back in order on the thread of the
+        /// window, which Wait pumps. (Mono's own context posts to the thread of the first window.)
+        /// </summary>
+        sealed class FormContext : System.Threading.SynchronizationContext
+        {
+            readonly Control window;
+
+            public FormContext(Control window) { this.window = window; }
+
+            public override void Post(System.Threading.SendOrPostCallback callback, object state) => window.BeginInvoke(callback, state);
+
+            public override void Send(System.Threading.SendOrPostCallback callback, object state) => window.Invoke(callback, state);
         }
 
         public void Dispose()
