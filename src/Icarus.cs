@@ -147,7 +147,7 @@ namespace HEXMiner
                 try
                 {
                     serial.Open();
-                    serial.ReadExisting();
+                    serial.DiscardInBuffer();
                 }
                 catch (Exception e)
                 {
@@ -194,7 +194,7 @@ namespace HEXMiner
                 try
                 {
                     serial.Open();
-                    serial.ReadExisting();
+                    serial.DiscardInBuffer();
                 }
                 catch (Exception e)
                 {
@@ -211,7 +211,7 @@ namespace HEXMiner
                     serial.Write(data, 0, data.Length);
                     // Bytes waiting after the write are discarded, so a reply the device sends
                     // right away is lost to the reader.
-                    serial.ReadExisting();
+                    serial.DiscardInBuffer();
                     AddDebugInfo("SerialWrite | " + Utils.ToString(data));
 
                 }
@@ -519,7 +519,9 @@ namespace HEXMiner
                     //Send Share
                     if(!LastNonceWasFound)
                     {
-                        if (this.JsonWorkQueue[this.LastFoundNonceID].FindShareFromMidState(ref this.LastFoundNonce, 1, false))
+                        // A failed check advances the nonce it is given, so each slot gets its own copy.
+                        UInt32 NonceLoc = this.LastFoundNonce, NoncePrevLoc = NonceLoc, NonceNextLoc = NonceLoc;
+                        if (this.JsonWorkQueue[this.LastFoundNonceID].FindShareFromMidState(ref NonceLoc, 1, false))
                         {
                             this.LastZeroBytes = this.JsonWorkQueue[this.LastFoundNonceID].LastZeroBytes;
                             this.FoundShares++;
@@ -531,7 +533,7 @@ namespace HEXMiner
                             }
 
                         }
-                        else if (this.JsonWorkQueue[this.LastFoundNoncePrevID].FindShareFromMidState(ref this.LastFoundNonce, 1, false))
+                        else if (this.JsonWorkQueue[this.LastFoundNoncePrevID].FindShareFromMidState(ref NoncePrevLoc, 1, false))
                         {
 
                             // Re-pointing LastFoundNonceID at the slot that matched keeps
@@ -551,7 +553,7 @@ namespace HEXMiner
 
 
                         }
-                        else if (this.JsonWorkQueue[this.LastFoundNonceNextID].FindShareFromMidState(ref this.LastFoundNonce, 1, false))
+                        else if (this.JsonWorkQueue[this.LastFoundNonceNextID].FindShareFromMidState(ref NonceNextLoc, 1, false))
                         {
                             this.LastFoundNonceID = this.LastFoundNonceNextID;
                             this.LastZeroBytes = this.JsonWorkQueue[this.LastFoundNonceID].LastZeroBytes;

@@ -22,8 +22,7 @@ namespace HEXMiner.Tests
         [Fact]
         public void ConnectsByNameStoresAndReadsBackRegistersAndFlagsAndDropsASilentBoard()
         {
-            Process board = StandIns.StartBoard("COM12");
-            try
+            using (var board = StandIn.Board("COM12"))
             {
                 using (var host = Connect("COM12"))
                 {
@@ -54,61 +53,15 @@ namespace HEXMiner.Tests
                     Assert.True(host.Wait(() => host.Get<CheckBox>("vFlagSendTestWork").Checked));
                     Assert.False(host.Get<CheckBox>("vFlagSendWork").Checked);
 
-                    StandIns.End(board);
+                    board.Dispose();
                     Assert.True(host.Wait(() => host.Form.Text.EndsWith(" - Device Disconnected")));
                 }
-            }
-            finally
-            {
-                StandIns.End(board);
-            }
-        }
-
-        /// <summary>
-        /// A pty pair made by socat: the form opens COM13, the test is the board on the other end.
-        /// </summary>
-        sealed class Wire : IDisposable
-        {
-            readonly Process socat;
-            public readonly SerialPort Port = new SerialPort("COM13.board", 115200);
-            readonly List<byte> received = new List<byte>();
-
-            public Wire()
-            {
-                System.IO.File.Delete("COM13");
-                System.IO.File.Delete("COM13.board");
-                socat = Process.Start("socat", "pty,raw,echo=0,link=COM13 pty,raw,echo=0,link=COM13.board");
-                DateTime end = DateTime.Now.AddSeconds(10);
-                while (!System.IO.File.Exists("COM13.board") && DateTime.Now < end) Thread.Sleep(50);
-                Port.Open();
-            }
-
-            public static byte[] Frame(params int[] bytes)
-            {
-                return bytes.Select(b => (byte)b).Concat(new[] { (byte)bytes.Sum() }).ToArray();
-            }
-
-            public void Send(byte[] frame) => Port.Write(frame, 0, frame.Length);
-
-            /// <summary>
-            /// The bytes the form has sent so far.
-            /// </summary>
-            public List<byte> Received()
-            {
-                while (Port.BytesToRead > 0) received.Add((byte)Port.ReadByte());
-                return received;
-            }
-
-            public void Dispose()
-            {
-                Port.Close();
-                StandIns.End(socat);
             }
         }
 
         static FormHost ConnectTo(Wire wire)
         {
-            var host = Connect("COM13");
+            var host = Connect(wire.Name);
             Assert.True(host.Wait(() => wire.Received().Count >= 8));
             wire.Send(Wire.Frame('S', 4, 'R', 0xEE, 0x13, 'U', 'N', 'A', 'C', 3, 0, 0, 1));
             Assert.True(host.Wait(() => host.Form.Text.EndsWith("Connected")));
@@ -118,7 +71,7 @@ namespace HEXMiner.Tests
         [Fact]
         public void BadChecksumIsDroppedAndCountedAndAReadAnswerFillsOnlyTheFieldsItCoversWhole()
         {
-            using (var wire = new Wire())
+            using (var wire = new Wire("COM13"))
             using (var host = ConnectTo(wire))
             {
                 byte[] bad = Wire.Frame('S', 1, 'R', 0x0A, 0x0C, 0x34, 0x12);
@@ -139,22 +92,15 @@ namespace HEXMiner.Tests
         [Fact]
         public void WriteFrameCarriesTheWordsOfTheRamImageAndTheirChecksum()
         {
-            using (var wire = new Wire())
+            using (var wire = new Wire("COM13"))
             using (var host = ConnectTo(wire))
             {
                 wire.Received().Clear();
                 host.Get<NumericUpDown>("vPWMDuty").Value = 0x1234;
                 host.Click("bWritePWMDuty");
                 byte[] expected = Wire.Frame('S', 1, 'W', 0x0A, 0x0C, 0x34, 0x12);
-                Assert.True(host.Wait(() => Contains(wire.Received(), expected)));
+                Assert.True(host.Wait(() => wire.Find(expected, 0) != null));
             }
-        }
-
-        static bool Contains(List<byte> bytes, byte[] part)
-        {
-            for (int i = 0; i + part.Length <= bytes.Count; i++)
-                if (bytes.Skip(i).Take(part.Length).SequenceEqual(part)) return true;
-            return false;
         }
     }
 }

@@ -12,21 +12,15 @@ namespace HEXMiner.Tests
         [Fact]
         public void CpuWorkerFindsSharesThePoolAcceptsAndStops()
         {
-            var pool = StandIns.StartPool();
-            try
+            using (var pool = StandIn.Pool())
+            using (var host = new FormHost())
             {
-                using (var host = new FormHost())
-                {
-                    host.Click("bStart");
-                    Assert.True(host.Wait(() => Shows(host, "Speed: ")));
-                    Assert.True(host.Wait(() => Shows(host, "SharesAccepted: ") && !Shows(host, "SharesAccepted: 0"), 60));
-                    host.Click("bStop");
-                    Assert.True(host.Wait(() => Shows(host, "Hit 'Start' to try again...")));
-                }
-            }
-            finally
-            {
-                StandIns.End(pool);
+                host.Click("bStart");
+                Assert.True(host.Wait(() => Shows(host, "Speed: ")));
+                Assert.True(host.Wait(() => Shows(host, "SharesAccepted: ") && !Shows(host, "SharesAccepted: 0"), 60));
+                Assert.True(pool.Said(": accepted"));
+                host.Click("bStop");
+                Assert.True(host.Wait(() => Shows(host, "Hit 'Start' to try again...")));
             }
         }
 
@@ -48,16 +42,16 @@ namespace HEXMiner.Tests
             {
                 // Under the test host, Application.ExecutablePath is the host's; the program itself
                 // looks beside HEXMiner.exe.
-                typeof(HEXMinerMain).GetField("path", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(host.Form, StandIns.Folder);
+                typeof(HEXMinerMain).GetField("path", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(host.Form, StandIn.Folder);
                 try
                 {
                     host.Click("bStartStratum");
-                    Assert.True(host.Wait(() => StandIns.GetWork() != null));
-                    Assert.Contains("\"midstate\": \"", StandIns.GetWork());
+                    Assert.True(host.Wait(() => StandIn.GetWork() != null));
+                    Assert.Contains("\"midstate\": \"", StandIn.GetWork());
                 }
                 finally
                 {
-                    StandIns.EndAll("mining_proxy.exe");
+                    StandIn.EndAll("mining_proxy.exe");
                 }
             }
         }
@@ -65,8 +59,7 @@ namespace HEXMiner.Tests
         [Fact]
         public void FoundShareCarriesItsNonceWhereThePoolReadsItAndADeclinedShareIsReported()
         {
-            var process = StandIns.StartPool();
-            try
+            using (StandIn.Pool())
             {
                 var pool = new Pool("user`1`http://localhost:8332");
                 Work work = pool.GetWorkForIcarusMidstate(false);
@@ -77,10 +70,6 @@ namespace HEXMiner.Tests
 
                 Assert.False(pool.SendShare(work.Current));
                 Assert.StartsWith("Declined Share!", pool.LastServerError);
-            }
-            finally
-            {
-                StandIns.End(process);
             }
         }
     }

@@ -129,7 +129,11 @@ namespace Stubs
         {
             Array.Copy(data, 0, Memory, address, Math.Min(data.Length, Memory.Length - address));
             int end = address + data.Length;
-            if (address <= BuckRefVoltage && end >= BuckRefVoltage + 2) StoreVoltage(BitConverter.ToUInt16(Memory, BuckRefVoltage));
+            if (address <= BuckRefVoltage && end >= BuckRefVoltage + 2)
+            {
+                StoreVoltage(BitConverter.ToUInt16(Memory, BuckRefVoltage));
+                Console.WriteLine("voltage code " + BitConverter.ToUInt16(Memory, BuckRefVoltage));
+            }
             if (address <= QueueStatus && end > QueueStatus) QueueRecord();
             if (address <= DataFlags && end >= DataFlags + 2 && (BitConverter.ToUInt16(Memory, DataFlags) & 1 << SendWorkBit) != 0)
                 Start(new Job { MidState = Words(DataMidState, 8), Tail = Words(DataMerkle, 3), Start = BitConverter.ToUInt32(Memory, DataNonces), Chips = 1, Kind = "direct" });

@@ -68,10 +68,10 @@ namespace Stubs
             Match share = Regex.Match(request, "\"params\": *\\[ *\"([0-9A-Fa-f]*)\"");
             if (!share.Success)
             {
-                string work = NewWork();
-                Console.WriteLine("getwork: served " + work.Substring(0, 160));
+                string work = NewWork(), midstate = MidState(work);
+                Console.WriteLine("getwork: served " + work.Substring(0, 160) + " midstate " + midstate);
                 return Reply(id, "{\"data\": \"" + work + "\", \"hash1\": \"" + Hash1 + "\", \"midstate\": \""
-                    + MidState(work) + "\", \"target\": \"" + Target + "\"}", "null");
+                    + midstate + "\", \"target\": \"" + Target + "\"}", "null");
             }
             string why = Check(share.Groups[1].Value);
             Console.WriteLine("share " + share.Groups[1].Value.Substring(0, Math.Min(160, share.Groups[1].Value.Length))

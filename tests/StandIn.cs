@@ -1,49 +1,58 @@
 using System;
+using System.Collections.Concurrent;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
-using System.Text;
 
 namespace HEXMiner.Tests
 {
     /// <summary>
-    /// Starts and ends the stand-ins of stubs/ that a test uses.
+    /// A stand-in process of stubs/ that a test starts and ends, with what it has printed.
     /// </summary>
-    static class StandIns
+    sealed class StandIn : IDisposable
     {
         public static readonly string Folder = Path.GetDirectoryName(new Uri(typeof(HEXMinerMain).Assembly.CodeBase).LocalPath);
 
-        public static Process StartPool()
+        readonly Process process;
+        public readonly ConcurrentQueue<string> Lines = new ConcurrentQueue<string>();
+
+        StandIn(string program, string arguments)
         {
-            Process pool = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(Folder, "mining_proxy.exe") + "\"")
+            process = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(Folder, program) + "\" " + arguments)
             {
                 UseShellExecute = false,
                 RedirectStandardOutput = true
             });
-            pool.OutputDataReceived += (s, e) => { };
-            pool.BeginOutputReadLine();
-            DateTime end = DateTime.Now.AddSeconds(20);
-            while (GetWork() == null && DateTime.Now < end) System.Threading.Thread.Sleep(100);
+            process.OutputDataReceived += (s, e) => { if (e.Data != null) Lines.Enqueue(e.Data); };
+            process.BeginOutputReadLine();
+        }
+
+        public bool Said(string text) => Lines.Any(line => line.Contains(text));
+
+        public static StandIn Pool()
+        {
+            var pool = new StandIn("mining_proxy.exe", "");
+            Wait(() => GetWork() != null);
             return pool;
         }
 
         /// <summary>
-        /// Starts the board stand-in with its pty linked at link (relative to the working
-        /// directory, where the form opens COMnn by name).
+        /// The board stand-in with its pty linked at link: a name in the working directory, where
+        /// the form opens COMnn by name, or a /dev path that the port lists show.
         /// </summary>
-        public static Process StartBoard(string link, string options = "")
+        public static StandIn Board(string link, string options = "")
         {
             File.Delete(link);
-            Process board = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(Folder, "board.exe") + "\" " + link + " " + options)
-            {
-                UseShellExecute = false,
-                RedirectStandardOutput = true
-            });
-            board.OutputDataReceived += (s, e) => { };
-            board.BeginOutputReadLine();
-            DateTime end = DateTime.Now.AddSeconds(20);
-            while (!File.Exists(link) && DateTime.Now < end) System.Threading.Thread.Sleep(50);
+            var board = new StandIn("board.exe", link + " " + options);
+            Wait(() => File.Exists(link));
             return board;
+        }
+
+        static void Wait(Func<bool> condition)
+        {
+            DateTime end = DateTime.Now.AddSeconds(20);
+            while (!condition() && DateTime.Now < end) System.Threading.Thread.Sleep(100);
         }
 
         /// <summary>
@@ -62,7 +71,9 @@ namespace HEXMiner.Tests
             }
         }
 
-        public static void End(Process process)
+        public void Dispose() => End(process);
+
+        static void End(Process process)
         {
             try { process.Kill(); process.WaitForExit(); } catch (InvalidOperationException) { }
         }
