@@ -29,8 +29,8 @@ namespace HEXMiner.Tests
 
         public FormHost(string ini = Settings)
         {
-            if (ini == null) File.Delete("HEXMiner.ini");
-            else File.WriteAllText("HEXMiner.ini", ini);
+            // With no text, the settings file in the working directory stays as it is.
+            if (ini != null) File.WriteAllText("HEXMiner.ini", ini);
             Form = new HEXMinerMain();
             Form.Show();
             Application.DoEvents();
