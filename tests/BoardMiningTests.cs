@@ -8,14 +8,14 @@ namespace HEXMiner.Tests
 {
     public class BoardMiningTests
     {
-        const int Icarus = 0, Klondike = 1, Avalon = 2;
+        internal const int Icarus = 0, Klondike = 1, Avalon = 2;
 
-        static Icarus[] Boards(FormHost host, string family = "Avalon")
+        static Icarus[] Boards(FormHost host)
         {
-            return (Icarus[])typeof(HEXMinerMain).GetField(family, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(host.Form);
+            return (Icarus[])typeof(HEXMinerMain).GetField("Avalon", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(host.Form);
         }
 
-        static void Connect(FormHost host, string port, int protocol)
+        internal static void Connect(FormHost host, string port, int protocol)
         {
             host.Get<ComboBox>("vProtocol").SelectedIndex = protocol;
             host.Get<ComboBox>("vSerialPortName").Text = port;
@@ -105,7 +105,7 @@ namespace HEXMiner.Tests
             {
                 Connect(host, "COM14", Klondike);
                 Assert.Equal("Klondike[0]", host.Get<Label>("vICAIndex").Text);
-                Assert.True(host.Wait(() => host.Get<ListBox>("vDebugInfo").Items.Cast<object>().Any(i => i.ToString().Contains("Protocol Not Implemented"))));
+                Assert.True(host.Wait(() => host.Lists("vDebugInfo", "Protocol Not Implemented")));
             }
         }
 

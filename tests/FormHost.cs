@@ -43,6 +43,11 @@ namespace HEXMiner.Tests
         }
 
         /// <summary>
+        /// Whether the list box holds an item with the text.
+        /// </summary>
+        public bool Lists(string list, string text) => Get<ListBox>(list).Items.Cast<object>().Any(i => i.ToString().Contains(text));
+
+        /// <summary>
         /// Selects the tab page that holds the control, then clicks it.
         /// </summary>
         public void Click(string name)

@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
@@ -7,8 +6,6 @@ namespace HEXMiner.Tests
 {
     public class PoolTests
     {
-        static bool Shows(FormHost host, string text) => host.Get<ListBox>("listBoxInfo").Items.Cast<object>().Any(i => i.ToString().StartsWith(text));
-
         [Fact]
         public void CpuWorkerFindsSharesThePoolAcceptsAndStops()
         {
@@ -16,11 +13,11 @@ namespace HEXMiner.Tests
             using (var host = new FormHost())
             {
                 host.Click("bStart");
-                Assert.True(host.Wait(() => Shows(host, "Speed: ")));
-                Assert.True(host.Wait(() => Shows(host, "SharesAccepted: ") && !Shows(host, "SharesAccepted: 0"), 60));
+                Assert.True(host.Wait(() => host.Lists("listBoxInfo", "Speed: ")));
+                Assert.True(host.Wait(() => host.Lists("listBoxInfo", "SharesAccepted: ") && !host.Lists("listBoxInfo", "SharesAccepted: 0"), 60));
                 Assert.True(pool.Said(": accepted"));
                 host.Click("bStop");
-                Assert.True(host.Wait(() => Shows(host, "Hit 'Start' to try again...")));
+                Assert.True(host.Wait(() => host.Lists("listBoxInfo", "Hit 'Start' to try again...")));
             }
         }
 
@@ -31,7 +28,7 @@ namespace HEXMiner.Tests
             {
                 host.Get<ComboBox>("vPool").Text = "http://localhost:8339";
                 host.Click("bStart");
-                Assert.True(host.Wait(() => Shows(host, "ERROR: ")));
+                Assert.True(host.Wait(() => host.Lists("listBoxInfo", "ERROR: ")));
             }
         }
 

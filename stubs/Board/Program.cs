@@ -35,7 +35,6 @@ namespace Stubs
         static readonly object Lock = new object();
         static readonly List<Job> Waiting = new List<Job>();
         static readonly BlockingCollection<byte[]> Outgoing = new BlockingCollection<byte[]>(256);
-        static Job Latest;
         static volatile int Generation;
         static int Master;
         static int BadFrames;
@@ -151,7 +150,7 @@ namespace Stubs
             byte status = Memory[QueueStatus];
             if (status == 4 || status == 5)
             {
-                lock (Lock) { Waiting.Clear(); Latest = null; Generation++; }
+                lock (Lock) { Waiting.Clear(); Generation++; }
                 Console.WriteLine(status == 4 ? "queue: stop" : "queue: new block, queue emptied");
             }
             if (status != 1 && status != 5) return;
@@ -202,7 +201,6 @@ namespace Stubs
                     while (Waiting.Count == 0) Monitor.Wait(Lock);
                     job = Waiting[0];
                     Waiting.RemoveAt(0);
-                    Latest = job;
                     generation = Generation;
                 }
                 uint chipStep = (uint)(0x100000000L / job.Chips);
@@ -216,7 +214,6 @@ namespace Stubs
                         if (hash[31] == 0 && hash[30] == 0) Found(job, nonce, chip);
                     }
                 }
-                lock (Lock) if (Latest == job) Latest = null;
             }
         }
 
