@@ -458,6 +458,8 @@ namespace HEXMiner
             {
                 Avalon[i].ReceivedShareTimeoutProcess();
 
+                Avalon[i].FlagUseBuffers = vUseQueueBuffer.Checked;
+
                 if (Avalon[i].FlagSetVoltage)
                 {
                     Avalon[i].IcarusSend(WriteRequestArrayPrepare(ADR.BUCK_Data.RefVoltage, 1));

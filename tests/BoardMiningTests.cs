@@ -141,10 +141,12 @@ namespace HEXMiner.Tests
             using (var board = StandIn.Board("COM14"))
             using (var host = new FormHost())
             {
-                host.Get<CheckBox>("vUseQueueBuffer").Checked = false;
                 Connect(host, "COM14", Avalon);
-                Assert.True(host.Wait(() => Shown(host, "SharesAccepted[0]:") > 0, 60));
-                Assert.True(board.Said("direct job"));
+                Assert.True(host.Wait(() => board.Said("queued job"), 60));
+                host.Get<CheckBox>("vUseQueueBuffer").Checked = false;
+                Assert.True(host.Wait(() => board.Said("direct job"), 60));
+                int queued = Boards(host)[0].SharesAccepted;
+                Assert.True(host.Wait(() => Shown(host, "SharesAccepted[0]:") > queued, 60));
                 Assert.True(pool.Said(": accepted"));
 
                 host.Get<NumericUpDown>("vVoltageSet").Value = 1.1m;
