@@ -157,9 +157,9 @@ namespace HEXMiner {
                             if ((CntDataUART & 0x50) == 0x10)
                                 FlFastTraceTime2Bytes = true;
                             else if ((CntDataUART & 0x50) == 0x40)
-                                FlFastTraceTime3Bytes = true;
+                                FlFastTraceTime2Bytes = FlFastTraceTime3Bytes = true;
                             else if ((CntDataUART & 0x50) == 0x50)
-                                FlFastTraceTime4Bytes = true;
+                                FlFastTraceTime2Bytes = FlFastTraceTime3Bytes = FlFastTraceTime4Bytes = true;
                             FlFastTracePositionUsed = ((CntDataUART & 0x20) > 0);
                             FlFastTraceIDChange = true;
                             CntDataUART &= 0x0F;

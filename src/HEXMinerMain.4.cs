@@ -72,10 +72,9 @@ namespace HEXMiner
         public Boolean WriteRequest(System.IO.Ports.SerialPort serialPort, int address, int length)
         {
             Boolean flRes = false;
-            // Accepts a new write only while no read is pending, so read and write traffic never
-            // overlap on the port. On refusal it returns false and the previous write state is
-            // kept.
-            if (ReadRequestLength == 0)
+            // Accepts a new write only while no write is pending. On refusal it returns false and
+            // the previous write state is kept.
+            if (WriteRequestLength == 0)
             {
                 WriteRequestAddress = address;
                 WriteRequestLength = length;
@@ -222,7 +221,7 @@ namespace HEXMiner
                         // length is clamped at zero, because the last chunk may have been capped
                         // to RW_MAX_LENGTH and so cannot overshoot, but the clamp keeps the value
                         // from going negative.
-                        WriteRequestAddress = WriteRequestAddress + WriteRequestLengthLast;
+                        WriteRequestAddress = WriteRequestAddress + WriteRequestLengthLast * 2;
                         WriteRequestLength = WriteRequestLength - WriteRequestLengthLast;
                         if (WriteRequestLength < 0)
                         {
@@ -240,7 +239,7 @@ namespace HEXMiner
                     if (CheckAddressReceivedDataInside((UInt16)ReadRequestAddress, ReadRequestLengthLast))
                     {
                         ReadRequestAnswerWaiting = false;
-                        ReadRequestAddress = ReadRequestAddress + ReadRequestLengthLast;
+                        ReadRequestAddress = ReadRequestAddress + ReadRequestLengthLast * 2;
                         ReadRequestLength = ReadRequestLength - ReadRequestLengthLast;
                         if (ReadRequestLength < 0)
                         {
@@ -497,13 +496,16 @@ namespace HEXMiner
 
         /// <summary>
         /// Hands over the queued background messages and empties the queue. The copy and the resize
-        /// are not done under a lock, while the worker thread appends at the same time.
+        /// are done under the same lock as the worker thread's appends.
         /// </summary>
         public string[] BackgroundWorkerGetDebugInfo()
         {
             string[] ret = new string[0];
-            ret = (string[])BackgroundWorkerDebugInfo.Clone();
-            Array.Resize(ref BackgroundWorkerDebugInfo, 0);
+            lock (this)
+            {
+                ret = (string[])BackgroundWorkerDebugInfo.Clone();
+                Array.Resize(ref BackgroundWorkerDebugInfo, 0);
+            }
 
             return ret;
         }
@@ -512,8 +514,11 @@ namespace HEXMiner
         {
             // Grows the array by one for each message, so each append costs O(n). The queue is
             // only emptied when debug display is on.
-            Array.Resize(ref BackgroundWorkerDebugInfo, BackgroundWorkerDebugInfo.Length + 1);
-            BackgroundWorkerDebugInfo[BackgroundWorkerDebugInfo.Length - 1] = DateTime.Now.ToString() + " | " + message;
+            lock (this)
+            {
+                Array.Resize(ref BackgroundWorkerDebugInfo, BackgroundWorkerDebugInfo.Length + 1);
+                BackgroundWorkerDebugInfo[BackgroundWorkerDebugInfo.Length - 1] = DateTime.Now.ToString() + " | " + message;
+            }
         }
 
         private void IcarusMiningProcess()

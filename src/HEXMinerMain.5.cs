@@ -366,10 +366,9 @@ namespace HEXMiner
             CoefLoc = (uint)ValueLoc;
 
             // Slot n gets n * CoefLoc, truncated to 32 bits, so with 4 chips slots 0..3 hold
-            // 0x00000000, 0x40000000, 0x80000000, 0xC0000000 and slot 4 wraps back to 0. This loop
-            // always overwrites slot 0, so the debug start nonce written just above never reaches
-            // RAMArray.
-            for (int NonceI = 0; NonceI < 16; NonceI++) Buffer.BlockCopy(BitConverter.GetBytes((uint)(NonceI * CoefLoc)), 0, AvalonNonces, (NonceI * 4), 4);
+            // 0x00000000, 0x40000000, 0x80000000, 0xC0000000 and slot 4 wraps back to 0. With the
+            // debug reply, slot 0 keeps the debug start nonce written just above.
+            for (int NonceI = Avalon[index].JsonPool.FLAG_USE_DEBUG_REPLY ? 1 : 0; NonceI < 16; NonceI++) Buffer.BlockCopy(BitConverter.GetBytes((uint)(NonceI * CoefLoc)), 0, AvalonNonces, (NonceI * 4), 4);
             Buffer.BlockCopy(AvalonNonces, 0, RAMArray, (int)ADR.AVA_Data.Nonces, 64);
 
             // SendCount is given in 16-bit units: (19 + ASICCount) 32-bit words times 4 bytes,
@@ -412,9 +411,9 @@ namespace HEXMiner
             ValueLoc = 4294967296 / Avalon[index].ASICCount;
             CoefLoc = (uint)ValueLoc;
 
-            for (int NonceI = 0; NonceI < 16; NonceI++) Buffer.BlockCopy(BitConverter.GetBytes((uint)(NonceI * CoefLoc)), 0, AvalonNonces, (NonceI * 4), 4);
+            for (int NonceI = Avalon[index].JsonPool.FLAG_USE_DEBUG_REPLY ? 1 : 0; NonceI < 16; NonceI++) Buffer.BlockCopy(BitConverter.GetBytes((uint)(NonceI * CoefLoc)), 0, AvalonNonces, (NonceI * 4), 4);
             // Unlike the direct-send layout, the queue keeps only one start nonce, taken from slot
-            // 0, which the loop above always sets to 0.
+            // 0, which the loop above sets to 0 unless the debug reply put its start nonce there.
             Buffer.BlockCopy(AvalonNonces, 0, RAMArray, (int)ADR.AVA_WorkQueue.StartNonce, 4);
 
             Buffer.BlockCopy(BitConverter.GetBytes((UInt16)Avalon[index].ASICCount), 0, RAMArray, (int)ADR.AVA_WorkQueue.ChipCount, 2);

@@ -479,7 +479,7 @@ namespace HEXMiner
         /// <summary>
         /// Toggles the port. If it is open, the port is closed and the connection state is reset.
         /// If not, a name of the form COMn opens that port directly and sets the status to 2. A
-        /// name shorter than 5 characters, such as "COM3", is not opened here; it starts
+        /// name shorter than 4 characters, such as an empty one, is not opened here; it starts
         /// auto-connect with status 1 instead.
         /// </summary>
         private void ButtonAutoConnectClick(SerialPort serialPort)
@@ -510,7 +510,7 @@ namespace HEXMiner
             }
             else
             {
-                if (vPortName.Text.Length >= 5)
+                if (vPortName.Text.Length >= 4)
                 {
                     // The number after "COM" must parse as a byte, so only ports up to COM255 are
                     // accepted here.
@@ -530,21 +530,19 @@ namespace HEXMiner
                         try
                         {
                             serialPort.Open();
+
+                            bAConnect.Text = "Disconnect";
+                            lStatus.Text = "" + serialPort.PortName + " Opened";
+
+                            AutoConnectStatus = 2;
+                            cAutoConnect.Checked = true;
+
+                            DeviceCode = 0;
                         }
                         catch
                         {
                             lStatus.Text = serialPort.PortName + " could not open";
                         }
-                        
-                        // These lines run even after a failed Open, so the status text set in the
-                        // catch is overwritten and the status still becomes 2.
-                        bAConnect.Text = "Disconnect";
-                        lStatus.Text = "" + serialPort.PortName + " Opened";
-
-                        AutoConnectStatus = 2;
-                        cAutoConnect.Checked = true;
-                        
-                        DeviceCode = 0;
                     }
                 }
                 else

@@ -295,10 +295,9 @@ namespace HEXMiner
 
         private void StartAllBoards()
         {
-            // If the text does not parse, TryParse sets baudRate to 0, not to 115200, so the
-            // default above does not survive a failed parse.
+            // If the text does not parse, the default 115200 is used.
             int baudRate = 115200;
-            int.TryParse(vSerialBaudRate.Text, out baudRate);
+            if (!int.TryParse(vSerialBaudRate.Text, out baudRate)) baudRate = 115200;
             // Every listed port name is tried, so the list is refreshed from the system in
             // bStartAll_Click just before this runs.
             for (int i = 0; i < vSerialPortName.Items.Count; i++)

@@ -586,10 +586,9 @@ namespace HEXMiner
 
 			if(!serialPort.IsOpen)
 			{
-				// Reopening only happens for names of the form "COM" plus at least two more
-				// characters, whose suffix parses as a byte (0..255). For example, "COM12" is
-				// accepted but "COM3" is too short.
-				if(vPortName.Text.Length>=5&&(vPortName.Text.Substring(0,3)=="COM"))
+				// Reopening only happens for names of the form "COM" plus at least one more
+				// character, whose suffix parses as a byte (0..255), such as "COM3" or "COM12".
+				if(vPortName.Text.Length>=4&&(vPortName.Text.Substring(0,3)=="COM"))
 				{
 					if(byte.TryParse(vPortName.Text.Substring(3), out PortName))
 					{

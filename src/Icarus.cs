@@ -520,8 +520,9 @@ namespace HEXMiner
                     if(!LastNonceWasFound)
                     {
                         // A failed check advances the nonce it is given, so each slot gets its own copy.
+                        // A slot that holds no work yet matches nothing.
                         UInt32 NonceLoc = this.LastFoundNonce, NoncePrevLoc = NonceLoc, NonceNextLoc = NonceLoc;
-                        if (this.JsonWorkQueue[this.LastFoundNonceID].FindShareFromMidState(ref NonceLoc, 1, false))
+                        if (this.JsonWorkQueue[this.LastFoundNonceID]?.FindShareFromMidState(ref NonceLoc, 1, false) == true)
                         {
                             this.LastZeroBytes = this.JsonWorkQueue[this.LastFoundNonceID].LastZeroBytes;
                             this.FoundShares++;
@@ -533,7 +534,7 @@ namespace HEXMiner
                             }
 
                         }
-                        else if (this.JsonWorkQueue[this.LastFoundNoncePrevID].FindShareFromMidState(ref NoncePrevLoc, 1, false))
+                        else if (this.JsonWorkQueue[this.LastFoundNoncePrevID]?.FindShareFromMidState(ref NoncePrevLoc, 1, false) == true)
                         {
 
                             // Re-pointing LastFoundNonceID at the slot that matched keeps
@@ -553,7 +554,7 @@ namespace HEXMiner
 
 
                         }
-                        else if (this.JsonWorkQueue[this.LastFoundNonceNextID].FindShareFromMidState(ref NonceNextLoc, 1, false))
+                        else if (this.JsonWorkQueue[this.LastFoundNonceNextID]?.FindShareFromMidState(ref NonceNextLoc, 1, false) == true)
                         {
                             this.LastFoundNonceID = this.LastFoundNonceNextID;
                             this.LastZeroBytes = this.JsonWorkQueue[this.LastFoundNonceID].LastZeroBytes;

@@ -519,10 +519,6 @@ namespace HEXMiner
             address += 2;
             ADR.AVA_WorkQueue.RefFanRPM = address;
             address += 2;
-            // HashClock is assigned a second time here, and the 2 bytes are counted again in the
-            // block length.
-            ADR.AVA_WorkQueue.HashClock = address;
-            address += 2;
 
             ADR.AVA_WorkQueueBytesLength = (ushort)(address - ADR.AVA_WorkQueueStructure);
 
@@ -1153,14 +1149,13 @@ namespace HEXMiner
         }
 
         /// <summary>
-        /// Starts a chunked write and sends the first chunk at once. The guard tests
-        /// ReadRequestLength, not WriteRequestLength, so a write is refused only while a read is
-        /// pending.
+        /// Starts a chunked write and sends the first chunk at once. A write is refused while an
+        /// earlier write is pending.
         /// </summary>
         public bool WriteRequest(SerialPort serialPort, int address, int length)
         {
             bool Result = false;
-            if (ReadRequestLength == 0)
+            if (WriteRequestLength == 0)
             {
                 WriteRequestAddress = address;
                 WriteRequestLength = length;
@@ -1276,10 +1271,10 @@ namespace HEXMiner
         }
 
         /// <summary>
-        /// Advances the pending request by one chunk when an answer overlaps it. Address and
-        /// remaining length both move by the size last sent, so the next process call sends the
-        /// following chunk. Length 0 marks the request as finished. Note the else: when both
-        /// received flags are set, only the write is advanced.
+        /// Advances the pending request by one chunk when an answer overlaps it. The byte address
+        /// moves by the two bytes of each word last sent and the remaining length by those words,
+        /// so the next process call sends the following chunk. Length 0 marks the request as
+        /// finished. Note the else: when both received flags are set, only the write is advanced.
         /// </summary>
         public void RWRequestProcessedCheck()
         {
@@ -1292,7 +1287,7 @@ namespace HEXMiner
                     if (CheckAddressReceivedDataInside((ushort)WriteRequestAddress, WriteRequestLength))
                     {
                         WriteRequestAnswerWaiting = false;
-                        WriteRequestAddress += WriteRequestLengthLast;
+                        WriteRequestAddress += WriteRequestLengthLast * 2;
                         WriteRequestLength -= WriteRequestLengthLast;
                         if (WriteRequestLength < 0)
                         {
@@ -1308,7 +1303,7 @@ namespace HEXMiner
                     if (CheckAddressReceivedDataInside((ushort)ReadRequestAddress, ReadRequestLengthLast))
                     {
                         ReadRequestAnswerWaiting = false;
-                        ReadRequestAddress += ReadRequestLengthLast;
+                        ReadRequestAddress += ReadRequestLengthLast * 2;
                         ReadRequestLength -= ReadRequestLengthLast;
                         if (ReadRequestLength < 0)
                         {
@@ -1945,11 +1940,11 @@ namespace HEXMiner
                                     }
                                     else if ((CntDataUART & 0x50) == 0x40)
                                     {
-                                        FlFastTraceTime3Bytes = true;
+                                        FlFastTraceTime2Bytes = FlFastTraceTime3Bytes = true;
                                     }
                                     else if ((CntDataUART & 0x50) == 0x50)
                                     {
-                                        FlFastTraceTime4Bytes = true;
+                                        FlFastTraceTime2Bytes = FlFastTraceTime3Bytes = FlFastTraceTime4Bytes = true;
                                     }
                                     FlFastTracePositionUsed = (CntDataUART & 0x20) > 0;
                                     FlFastTraceIDChange = true;

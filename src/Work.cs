@@ -73,7 +73,7 @@ namespace HEXMiner
             _difficulty = data[data.Length - 1 - icarusDataLength];
 
             DataIcarus = new byte[icarusDataLength];
-            Array.Copy(data, data.Length - 1 - icarusDataLength, DataIcarus, 0, icarusDataLength);
+            Array.Copy(data, data.Length - icarusDataLength, DataIcarus, 0, icarusDataLength);
         }
 
         public Work(byte[] dataJson, byte[] midstate, byte difficulty)
@@ -85,11 +85,13 @@ namespace HEXMiner
             Array.Copy(Utils.EndianFlip32BitChunks(dataJson), Current, 80);
             MidState = (byte[])midstate.Clone();
             _ticks = DateTime.Now.Ticks;
+            _hasher = new SHA256Managed();
 
             if (MidState.Length == 0)
             {
                 SetData32Arrays(Data);
                 MidState32 = CalculateMidState(Data32First512);
+                MidState = Utils.Convert32BitToByteArray(MidState32);
             }
             else
             {
@@ -97,7 +99,7 @@ namespace HEXMiner
                 MidState32 = Utils.ConvertByteTo32BitArray(MidState);
             }
 
-            DataIcarus = GenerateDataIcarus(midstate, dataJson, 0);
+            DataIcarus = GenerateDataIcarus(MidState, dataJson, 0);
             _difficulty = difficulty;
 
             PreCalc = CalculateAsicPreCalc(MidState32, Data32Second512);
@@ -391,6 +393,7 @@ namespace HEXMiner
                         break;
                 if (z >= _difficulty)
                     return true;
+                nonce++;
             }
             return false;
         }

@@ -59,6 +59,27 @@ namespace HEXMiner.Tests
             }
         }
 
+        [Fact]
+        public void AMissingPortIsNotShownOpenedAndASingleDigitPortOpensByNameAndReopensToSend()
+        {
+            using (var board = StandIn.Board("COM3"))
+            using (var host = Connect("COM55"))
+            {
+                Assert.Equal("COM55 could not open", host.Get<Label>("lStatus").Text);
+                Assert.Equal("Connect", host.Get<Button>("bAConnect").Text);
+
+                host.Get<ComboBox>("vPortName").Text = "COM3";
+                host.Click("bAConnect");
+                Assert.True(host.Wait(() => host.Form.Text.EndsWith(" - Device ver.1.0.0.3 Connected")));
+                // With Auto Connect off, the closed port is not searched away from COM3.
+                host.Get<CheckBox>("cAutoConnect").Checked = false;
+                host.Click("bAConnect");
+                Assert.True(host.Wait(() => host.Form.Text.EndsWith(" - Device Disconnected")));
+                host.Click("bWritePWMDuty");
+                Assert.True(host.Wait(() => host.Form.Text.EndsWith(" - Device ver.1.0.0.3 Connected")));
+            }
+        }
+
         static FormHost ConnectTo(Wire wire)
         {
             var host = Connect(wire.Name);
@@ -78,6 +99,8 @@ namespace HEXMiner.Tests
                 bad[bad.Length - 1]++;
                 wire.Send(bad);
                 Assert.True(host.Wait(() => host.Get<NumericUpDown>("vCSBad").Value == 1));
+                // A trace frame whose count byte has bit 6 set carries a 3-byte time.
+                wire.Send(Wire.Frame('S', 0x40, 0x46, 1, 2, 3, 0, 0, 0, 0, 0, 0, 0, 0, 0x11, 0x22, 0x33, 0x44));
                 // The form shows, each tick, what the last answer of that tick covers.
                 wire.Send(Wire.Frame('S', 1, 'R', 0x00, 0x68, 0x02, 0x01));
                 Assert.True(host.Wait(() => host.Get<NumericUpDown>("vLastVoltage").Value == 0x0102));
@@ -86,6 +109,7 @@ namespace HEXMiner.Tests
                 Assert.Equal(0, host.Get<NumericUpDown>("vPWMDuty").Value);
                 Assert.Equal(0, host.Get<NumericUpDown>("vRefVoltage").Value);
                 Assert.Equal(0x43414E55, host.Get<NumericUpDown>("vDeviceCode").Value);
+                Assert.Equal(1, host.Get<NumericUpDown>("vCSBad").Value);
             }
         }
 

@@ -233,6 +233,10 @@ namespace HEXMiner.Tests
 
                 Report(board, 0xEAB3560E, 5);
                 Assert.Equal(new object[] { 1, 1, 0xEAB3560Eu }, new object[] { board.FoundShares, board.HWError, board.LastHWErrorNonce });
+
+                // The next slot of the newest work is still empty.
+                Report(board, 0xEAB3560E, 6);
+                Assert.Equal(new object[] { 1, 2 }, new object[] { board.FoundShares, board.HWError });
             }
         }
 

@@ -71,6 +71,10 @@ namespace HEXMiner.Tests
             Assert.Equal(4, Utils.GetDifficultyFromHEXString(Regex.Match(Reply, "\"target\": \"([0-9a-f]+)").Groups[1].Value));
 
             Assert.Equal(Utils.ConvertByteTo32BitArray(Utils.ToBytes(MidState)), work.CalculateMidState((uint[])work.Data32First512.Clone()));
+
+            // Work with no midstate from the pool computes its own.
+            var computed = new Work(Utils.ToBytes(Data), new byte[0], 4);
+            Assert.Equal(work.DataIcarus, computed.DataIcarus);
         }
     }
 }
