@@ -62,7 +62,7 @@ namespace HEXMiner.Tests
         [Fact]
         public void AMissingPortIsNotShownOpenedAndASingleDigitPortOpensByNameAndReopensToSend()
         {
-            using (var board = StandIn.Board("COM3"))
+            using (StandIn.Board("COM3"))
             using (var host = Connect("COM55"))
             {
                 Assert.Equal("COM55 could not open", host.Get<Label>("lStatus").Text);
