@@ -475,7 +475,7 @@ namespace HEXMiner {
             // The value is read only when all 4 bytes at that address have been received, so a
             // partial read never changes the shown code.
             if (CheckAddressReceivedDataWholeRange(ADR.DeviceCode, 4)) {
-                DeviceCode = BitConverter.ToUInt32(RAMArray, (int)ADR.DeviceCode);
+                DeviceCode = BitConverter.ToUInt32(RAMArray, ADR.DeviceCode);
                 vDeviceCode.Value = DeviceCode;
                 // A matching device code resets the ping answer timeout.
                 if (DeviceCode == VALID_DEVICE_CODE) {
@@ -483,7 +483,7 @@ namespace HEXMiner {
                 }
             }
             if (CheckAddressReceivedDataWholeRange(ADR.Version, 4)) {
-                Version = BitConverter.ToUInt32(RAMArray, (int)ADR.Version);
+                Version = BitConverter.ToUInt32(RAMArray, ADR.Version);
                 vVersion.Value = Version;
             }
         }
@@ -493,7 +493,7 @@ namespace HEXMiner {
                 int length = CntDataUART * 2;
                 // The copy is made only when the whole payload fits both the receive buffer and
                 // the image; otherwise the reply is ignored and no read flag is set.
-                if (length <= ReceiveUARTBuffer.Length && (int)AddressUART + length <= RAMArray.Length) {
+                if (length <= ReceiveUARTBuffer.Length && AddressUART + length <= RAMArray.Length) {
                     Array.Copy(ReceiveUARTBuffer, 0, RAMArray, AddressUART, length);
                     ReceivedReadMessage = true;
                 }

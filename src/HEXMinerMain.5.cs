@@ -238,7 +238,7 @@ namespace HEXMiner
                     vTimeout.Value = (decimal)Avalon[Index].WorkingTimeout / 10;
                     vHashClockAsic.Value = Avalon[Index].HashClock;
                     vChipCount.Value = Avalon[Index].ASICCount;
-                    vVoltageSet.Value = (decimal)Avalon[Index].VoltageSet;
+                    vVoltageSet.Value = Avalon[Index].VoltageSet;
                     vICAIndex.Text = "Avalon[" + Index.ToString() + "]";
                     vProtocol.SelectedIndex = 2;
 
@@ -328,7 +328,7 @@ namespace HEXMiner
         {
             //--Begin fill RAM array
 
-            Buffer.BlockCopy(BitConverter.GetBytes(GenerateConfigWord(Avalon[index].HashClock, Avalon[index].XCLKINClock)), 0, RAMArray, (int)ADR.AVA_Data.ClockCfg, 8);
+            Buffer.BlockCopy(BitConverter.GetBytes(GenerateConfigWord(Avalon[index].HashClock, Avalon[index].XCLKINClock)), 0, RAMArray, ADR.AVA_Data.ClockCfg, 8);
             // The midstate, merkle tail and precalc values are staged in separate buffers and then
             // copied to their device addresses. The merkle tail is bytes 64..75 of the header, the
             // 12 bytes that follow the first SHA-256 block.
@@ -338,15 +338,15 @@ namespace HEXMiner
             // offsets 0..20 below match that order.
             for (int DataI = 0; DataI < 6; DataI++) Buffer.BlockCopy(BitConverter.GetBytes(Avalon[index].JsonWork.PreCalc[DataI]), 0, AvalonPrecalc, 4 * DataI, 4);
 
-            Buffer.BlockCopy(AvalonMidState, 0, RAMArray, (int)ADR.AVA_Data.MidState, 32);
-            Buffer.BlockCopy(AvalonMerkle, 0, RAMArray, (int)ADR.AVA_Data.Merkle, 12);
+            Buffer.BlockCopy(AvalonMidState, 0, RAMArray, ADR.AVA_Data.MidState, 32);
+            Buffer.BlockCopy(AvalonMerkle, 0, RAMArray, ADR.AVA_Data.Merkle, 12);
 
-            Buffer.BlockCopy(AvalonPrecalc, 0, RAMArray, (int)ADR.AVA_Data.A0, 4);
-            Buffer.BlockCopy(AvalonPrecalc, 4, RAMArray, (int)ADR.AVA_Data.A1, 4);
-            Buffer.BlockCopy(AvalonPrecalc, 8, RAMArray, (int)ADR.AVA_Data.A2, 4);
-            Buffer.BlockCopy(AvalonPrecalc, 12, RAMArray, (int)ADR.AVA_Data.E0, 4);
-            Buffer.BlockCopy(AvalonPrecalc, 16, RAMArray, (int)ADR.AVA_Data.E1, 4);
-            Buffer.BlockCopy(AvalonPrecalc, 20, RAMArray, (int)ADR.AVA_Data.E2, 4);
+            Buffer.BlockCopy(AvalonPrecalc, 0, RAMArray, ADR.AVA_Data.A0, 4);
+            Buffer.BlockCopy(AvalonPrecalc, 4, RAMArray, ADR.AVA_Data.A1, 4);
+            Buffer.BlockCopy(AvalonPrecalc, 8, RAMArray, ADR.AVA_Data.A2, 4);
+            Buffer.BlockCopy(AvalonPrecalc, 12, RAMArray, ADR.AVA_Data.E0, 4);
+            Buffer.BlockCopy(AvalonPrecalc, 16, RAMArray, ADR.AVA_Data.E1, 4);
+            Buffer.BlockCopy(AvalonPrecalc, 20, RAMArray, ADR.AVA_Data.E2, 4);
 
             uint StartNonceLoc;
             if (Avalon[index].JsonPool.FLAG_USE_DEBUG_REPLY)
@@ -369,33 +369,33 @@ namespace HEXMiner
             // 0x00000000, 0x40000000, 0x80000000, 0xC0000000 and slot 4 wraps back to 0. With the
             // debug reply, slot 0 keeps the debug start nonce written just above.
             for (int NonceI = Avalon[index].JsonPool.FLAG_USE_DEBUG_REPLY ? 1 : 0; NonceI < 16; NonceI++) Buffer.BlockCopy(BitConverter.GetBytes((uint)(NonceI * CoefLoc)), 0, AvalonNonces, (NonceI * 4), 4);
-            Buffer.BlockCopy(AvalonNonces, 0, RAMArray, (int)ADR.AVA_Data.Nonces, 64);
+            Buffer.BlockCopy(AvalonNonces, 0, RAMArray, ADR.AVA_Data.Nonces, 64);
 
             // SendCount is given in 16-bit units: (19 + ASICCount) 32-bit words times 4 bytes,
             // halved. With 4 chips that is (19 + 4) * 4 / 2 = 46.
-            Buffer.BlockCopy(BitConverter.GetBytes((UInt16)((19 + Avalon[index].ASICCount) * 4 / 2)), 0, RAMArray, (int)ADR.AVA_Data.SendCount, 2);
+            Buffer.BlockCopy(BitConverter.GetBytes((UInt16)((19 + Avalon[index].ASICCount) * 4 / 2)), 0, RAMArray, ADR.AVA_Data.SendCount, 2);
             // Only the send-work flag bit is set; writing the whole Flags word clears every other
             // flag bit in RAMArray.
-            Buffer.BlockCopy(BitConverter.GetBytes((UInt16)(1 << ADR.AVA_Data.FlagSendWorkPos)), 0, RAMArray, (int)ADR.AVA_Data.Flags, 2);
+            Buffer.BlockCopy(BitConverter.GetBytes((UInt16)(1 << ADR.AVA_Data.FlagSendWorkPos)), 0, RAMArray, ADR.AVA_Data.Flags, 2);
             //--End fill RAM array
         }
 
         private void PrepareWorkQueueInAvalonRAMArray(int index)
         {
-            Buffer.BlockCopy(BitConverter.GetBytes(GenerateConfigWord(Avalon[index].HashClock, Avalon[index].XCLKINClock)), 0, RAMArray, (int)ADR.AVA_WorkQueue.ClockCfg, 8);
+            Buffer.BlockCopy(BitConverter.GetBytes(GenerateConfigWord(Avalon[index].HashClock, Avalon[index].XCLKINClock)), 0, RAMArray, ADR.AVA_WorkQueue.ClockCfg, 8);
             Buffer.BlockCopy(Avalon[index].JsonWork.MidState, 0, AvalonMidState, 0, 32);
             Buffer.BlockCopy(Avalon[index].JsonWork.Data, 64, AvalonMerkle, 0, 12);
             for (int DataI = 0; DataI < 6; DataI++) Buffer.BlockCopy(BitConverter.GetBytes(Avalon[index].JsonWork.PreCalc[DataI]), 0, AvalonPrecalc, 4 * DataI, 4);
 
-            Buffer.BlockCopy(AvalonMidState, 0, RAMArray, (int)ADR.AVA_WorkQueue.MidState, 32);
-            Buffer.BlockCopy(AvalonMerkle, 0, RAMArray, (int)ADR.AVA_WorkQueue.Merkle, 12);
+            Buffer.BlockCopy(AvalonMidState, 0, RAMArray, ADR.AVA_WorkQueue.MidState, 32);
+            Buffer.BlockCopy(AvalonMerkle, 0, RAMArray, ADR.AVA_WorkQueue.Merkle, 12);
 
-            Buffer.BlockCopy(AvalonPrecalc, 0, RAMArray, (int)ADR.AVA_WorkQueue.A0, 4);
-            Buffer.BlockCopy(AvalonPrecalc, 4, RAMArray, (int)ADR.AVA_WorkQueue.A1, 4);
-            Buffer.BlockCopy(AvalonPrecalc, 8, RAMArray, (int)ADR.AVA_WorkQueue.A2, 4);
-            Buffer.BlockCopy(AvalonPrecalc, 12, RAMArray, (int)ADR.AVA_WorkQueue.E0, 4);
-            Buffer.BlockCopy(AvalonPrecalc, 16, RAMArray, (int)ADR.AVA_WorkQueue.E1, 4);
-            Buffer.BlockCopy(AvalonPrecalc, 20, RAMArray, (int)ADR.AVA_WorkQueue.E2, 4);
+            Buffer.BlockCopy(AvalonPrecalc, 0, RAMArray, ADR.AVA_WorkQueue.A0, 4);
+            Buffer.BlockCopy(AvalonPrecalc, 4, RAMArray, ADR.AVA_WorkQueue.A1, 4);
+            Buffer.BlockCopy(AvalonPrecalc, 8, RAMArray, ADR.AVA_WorkQueue.A2, 4);
+            Buffer.BlockCopy(AvalonPrecalc, 12, RAMArray, ADR.AVA_WorkQueue.E0, 4);
+            Buffer.BlockCopy(AvalonPrecalc, 16, RAMArray, ADR.AVA_WorkQueue.E1, 4);
+            Buffer.BlockCopy(AvalonPrecalc, 20, RAMArray, ADR.AVA_WorkQueue.E2, 4);
 
             uint StartNonceLoc;
             if (Avalon[index].JsonPool.FLAG_USE_DEBUG_REPLY)
@@ -414,30 +414,30 @@ namespace HEXMiner
             for (int NonceI = Avalon[index].JsonPool.FLAG_USE_DEBUG_REPLY ? 1 : 0; NonceI < 16; NonceI++) Buffer.BlockCopy(BitConverter.GetBytes((uint)(NonceI * CoefLoc)), 0, AvalonNonces, (NonceI * 4), 4);
             // Unlike the direct-send layout, the queue keeps only one start nonce, taken from slot
             // 0, which the loop above sets to 0 unless the debug reply put its start nonce there.
-            Buffer.BlockCopy(AvalonNonces, 0, RAMArray, (int)ADR.AVA_WorkQueue.StartNonce, 4);
+            Buffer.BlockCopy(AvalonNonces, 0, RAMArray, ADR.AVA_WorkQueue.StartNonce, 4);
 
-            Buffer.BlockCopy(BitConverter.GetBytes((UInt16)Avalon[index].ASICCount), 0, RAMArray, (int)ADR.AVA_WorkQueue.ChipCount, 2);
-            Buffer.BlockCopy(BitConverter.GetBytes((UInt16)Avalon[index].HashClock), 0, RAMArray, (int)ADR.AVA_WorkQueue.HashClock, 2);
+            Buffer.BlockCopy(BitConverter.GetBytes((UInt16)Avalon[index].ASICCount), 0, RAMArray, ADR.AVA_WorkQueue.ChipCount, 2);
+            Buffer.BlockCopy(BitConverter.GetBytes((UInt16)Avalon[index].HashClock), 0, RAMArray, ADR.AVA_WorkQueue.HashClock, 2);
 
             Avalon[index].VoltageSet = Avalon[index].VoltageSet;
             UInt16 VoltageLoc;
             // The volts are scaled to a 12-bit value against a 3.3 V reference, so 1.2 V gives 1.2
             // / 3.3 * 4095 ≈ 1489. Values above 3.3 V go past 4095.
             VoltageLoc = (UInt16)(((float)Avalon[index].VoltageSet / 3.3F) * 4095F);
-            Buffer.BlockCopy(BitConverter.GetBytes(VoltageLoc), 0, RAMArray, (int)ADR.AVA_WorkQueue.RefVoltage, 2);
+            Buffer.BlockCopy(BitConverter.GetBytes(VoltageLoc), 0, RAMArray, ADR.AVA_WorkQueue.RefVoltage, 2);
 
-            RAMArray[(int)ADR.AVA_WorkQueue.ID] = (byte)Avalon[index].IndexWriteQueue;
+            RAMArray[ADR.AVA_WorkQueue.ID] = (byte)Avalon[index].IndexWriteQueue;
 
             // A status of 5 marks the first queued work after a new block. The flag is cleared
             // here, so only that one entry carries 5, and later entries get the normal status 1.
             if (!Avalon[index].FlagNewBlock)
             {
-                RAMArray[(int)ADR.AVA_WorkQueue.Status] = 1;
+                RAMArray[ADR.AVA_WorkQueue.Status] = 1;
             }
             else
             {
                 Avalon[index].FlagNewBlock = false;
-                RAMArray[(int)ADR.AVA_WorkQueue.Status] = 5;
+                RAMArray[ADR.AVA_WorkQueue.Status] = 5;
             }
         }
         private void AvalonMiningProcess()
@@ -448,7 +448,7 @@ namespace HEXMiner
             {
                 // The voltage is read back from the last selected Avalon's MCU RAM copy and uses
                 // the same 3.3 V / 4095 scale that writes the reference voltage.
-                vAvalonVoltage.Text = ((float)(BitConverter.ToUInt16(Avalon[LastAvalonIndex].MCUDevice.RAMArray, (int)ADR.BUCK_Data.LastVoltage) * 3.3F / 4095F)).ToString("0.000") + " V";
+                vAvalonVoltage.Text = ((float)(BitConverter.ToUInt16(Avalon[LastAvalonIndex].MCUDevice.RAMArray, ADR.BUCK_Data.LastVoltage) * 3.3F / 4095F)).ToString("0.000") + " V";
                 
             }
 

@@ -80,7 +80,7 @@ namespace HEXMiner
                                                     " | " + Avalon[i].FoundShares.ToString("000000000") +
                                                     " | " + Avalon[i].SharesAccepted.ToString("000000000") +
                                                     " | " + Avalon[i].HWError.ToString("  000000  ") +
-                                                    " | " + (System.BitConverter.ToUInt16(Avalon[i].MCUDevice.RAMArray, (int)ADR.AVA_WorkAnswer.LastVoltage) * 3.3f / 4095).ToString("  0.000 ") +
+                                                    " | " + (System.BitConverter.ToUInt16(Avalon[i].MCUDevice.RAMArray, ADR.AVA_WorkAnswer.LastVoltage) * 3.3f / 4095).ToString("  0.000 ") +
                                                     " | " + Avalon[i].BlockCounter.ToString(" 0000  ") +
                                                     StringToDisplay +
                                                     " |";
@@ -99,7 +99,7 @@ namespace HEXMiner
 
                         // The raw 16-bit reading is scaled as a 12-bit ADC value against a 3.3 V
                         // reference: 4095 maps to 3.300 V and 2048 to about 1.650 V.
-                        vAvalonVoltage.Text = (System.BitConverter.ToUInt16(Avalon[LastAvalonIndex].MCUDevice.RAMArray, (int)ADR.AVA_WorkAnswer.LastVoltage) * 3.3f / 4095).ToString("0.000") + " V";
+                        vAvalonVoltage.Text = (System.BitConverter.ToUInt16(Avalon[LastAvalonIndex].MCUDevice.RAMArray, ADR.AVA_WorkAnswer.LastVoltage) * 3.3f / 4095).ToString("0.000") + " V";
                         if (Avalon[LastAvalonIndex].MCUDevice.ReceivedDutyFromMCU)
                         {
                             lDebugAvalon.Text = Avalon[LastAvalonIndex].MCUDevice.vOpenLoadDuty + "/" +
@@ -461,7 +461,7 @@ namespace HEXMiner
             // The mask 0xE003FFFF clears only bits 18 to 28, the PLL divider field, and keeps the
             // other bits. A divider above 2047 would spill into bits 29 and up.
             vClockCFGL_Local &= 0xE003FFFF;
-            vClockCFGL_Local |= (uint)(vPLLDIV << 18);
+            vClockCFGL_Local |= vPLLDIV << 18;
 
             // This only changes the value on the form; the device is updated only when the clock
             // configuration is written.

@@ -200,7 +200,7 @@ namespace HEXMiner
                 // chips gives about 16.8, stored as 16 and shown as 1.6 s. HashClock must be
                 // nonzero or the division gives infinity.
                 Avalon[LastAvalonIndex].WorkingTimeout =
-                    (int)(Math.Pow(2, 32) * 10 / (double)Avalon[LastAvalonIndex].HashClock / 1000000 / Avalon[LastAvalonIndex].ASICCount);
+                    (int)(Math.Pow(2, 32) * 10 / Avalon[LastAvalonIndex].HashClock / 1000000 / Avalon[LastAvalonIndex].ASICCount);
 
                 // Writing vTimeout.Value raises vTimeout_ValueChanged, which stores Value*10 back
                 // into WorkingTimeout; the two agree only because the timeout is kept in tenths. A
@@ -223,7 +223,7 @@ namespace HEXMiner
                 // Same tenths-of-a-second formula as in vHashClockAsic_ValueChanged; ASICCount was
                 // forced to at least 1 above so the last divisor cannot be zero.
                 Avalon[LastAvalonIndex].WorkingTimeout =
-                    (int)(Math.Pow(2, 32) * 10 / (double)Avalon[LastAvalonIndex].HashClock / 1000000 / Avalon[LastAvalonIndex].ASICCount);
+                    (int)(Math.Pow(2, 32) * 10 / Avalon[LastAvalonIndex].HashClock / 1000000 / Avalon[LastAvalonIndex].ASICCount);
 
                 vTimeout.Value = (decimal)Avalon[LastAvalonIndex].WorkingTimeout / 10;
             }
@@ -340,7 +340,7 @@ namespace HEXMiner
                 {
                     writer.WriteLine("Configuration");
                 }
-                writer.WriteLine((int)PortName);
+                writer.WriteLine(PortName);
 
                 // Negative positions and sizes below the minimum are replaced before saving so the
                 // window reopens on screen and at a usable size. iniLoad applies the same bounds.

@@ -395,33 +395,33 @@ namespace HEXMiner
 
 			data = START_BYTE;
 			buff[i++] = data;
-			cs = (byte)data;
+			cs = data;
 
 			// The length field is fixed at 1 for reads. The word count goes in the count bytes
 			// below, so a count above 255 still fits in the frame.
-			data = (byte)1;
+			data = 1;
 			buff[i++] = data;
-			cs += (byte)data;
+			cs += data;
 
 			data = COMMAND_READ;
 			buff[i++] = data;
-			cs += (byte)data;
+			cs += data;
 
 			data = (byte)address;
 			buff[i++] = data;
-			cs += (byte)data;
+			cs += data;
 
 			data = (byte)(address >> 8);
 			buff[i++] = data;
-			cs += (byte)data;
+			cs += data;
 
 			data = (byte)dataCount;
-			buff[i++] = (byte)data;
-			cs += (byte)data;
+			buff[i++] = data;
+			cs += data;
 
 			data = (byte)(dataCount >> 8);
 			buff[i++] = data;
-			cs += (byte)data;
+			cs += data;
 
 			// Checksum example: for 'S'(0x53)+1+'R'(0x52)+address 0x0010+count 4, the sum is
 			// 0x53+0x01+0x52+0x10+0x00+0x04+0x00 = 0xBA.
@@ -450,26 +450,26 @@ namespace HEXMiner
 			// Header
 			data = START_BYTE;
 			buff[i++] = data;
-			cs = (byte)data;
+			cs = data;
 
 			// Data count
 			data = (byte)dataCount;
 			buff[i++] = data;
-			cs += (byte)data;
+			cs += data;
 
 			// Command
 			data = COMMAND_WRITE;
 			buff[i++] = data;
-			cs += (byte)data;
+			cs += data;
 
 			// Address
 			data = (byte)address;
 			buff[i++] = data;
-			cs += (byte)data;
+			cs += data;
 
 			data = (byte)(address >> 8);
 			buff[i++] = data;
-			cs += (byte)data;
+			cs += data;
 
 			// Data
 			int addr = address;
@@ -479,10 +479,10 @@ namespace HEXMiner
 			{
 				data = RAMArray[addr++];
 				buff[i++] = data;
-				cs += (byte)data;
+				cs += data;
 				data = RAMArray[addr++];
 				buff[i++] = data;
-				cs += (byte)data;
+				cs += data;
 			}
 
 			// CS
@@ -506,31 +506,31 @@ namespace HEXMiner
 			// Header
 			data = START_BYTE;
 			buff[i++] = data;
-			cs = (byte)data;
+			cs = data;
 
 			// Data count
-			data = (byte)1;
+			data = 1;
 			buff[i++] = data;
-			cs += (byte)data;
+			cs += data;
 
 			// Command
 			data = COMMAND_BIT;
 			buff[i++] = data;
-			cs += (byte)data;
+			cs += data;
 
 			// Address
 			data = (byte)address;
 			buff[i++] = data;
-			cs += (byte)data;
+			cs += data;
 
 			data = (byte)(address >> 8);
 			buff[i++] = data;
-			cs += (byte)data;
+			cs += data;
 
 			// bit pos
-			data = (byte)bitPos;
+			data = bitPos;
 			buff[i++] = data;
-			cs += (byte)data;
+			cs += data;
 
 			// bit Data
 			if ((BitConverter.ToUInt16(RAMArray, address) & (1 << bitPos)) > 0)
@@ -538,7 +538,7 @@ namespace HEXMiner
 			else
 				data = 0x00;
 			buff[i++] = data;
-			cs += (byte)data;
+			cs += data;
 
 			// CS
 			buff[i++] = cs;

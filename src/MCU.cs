@@ -1326,14 +1326,14 @@ namespace HEXMiner
         {
             if (CheckAddressReceivedDataWholeRange(ADR.AVA_Data.Flags, 2))
             {
-                ushort Value = BitConverter.ToUInt16(RAMArray, (int)ADR.AVA_Data.Flags);
+                ushort Value = BitConverter.ToUInt16(RAMArray, ADR.AVA_Data.Flags);
                 vFlagSendWorkChecked = ((Value >> ADR.AVA_Data.FlagSendWorkPos) & 0x0001) > 0;
                 vFlagSendTestWorkChecked = ((Value >> ADR.AVA_Data.FlagSendTestWorkPos) & 0x0001) > 0;
             }
 
             if (CheckAddressReceivedDataWholeRange(ADR.REFOCON, 2))
             {
-                ushort Value = BitConverter.ToUInt16(RAMArray, (int)ADR.REFOCON);
+                ushort Value = BitConverter.ToUInt16(RAMArray, ADR.REFOCON);
                 vXCLKINChecked = ((Value >> ADR.REFOCON_ROON_POS) & 0x0001) > 0;
             }
             if (CheckAddressReceivedDataWholeRange(ADR.AVA_Data.ClockCfg, 8))
@@ -1342,56 +1342,56 @@ namespace HEXMiner
                 // at offset 0, both little-endian.
                 uint Value = BitConverter.ToUInt32(RAMArray, (ADR.AVA_Data.ClockCfg + 4));
                 vClockCFGHValue = Value;
-                Value = BitConverter.ToUInt32(RAMArray, (int)ADR.AVA_Data.ClockCfg);
+                Value = BitConverter.ToUInt32(RAMArray, ADR.AVA_Data.ClockCfg);
                 vClockCFGLValue = Value;
             }
             if (CheckAddressReceivedDataWholeRange(ADR.AVA_Data.LastNonce, 4))
             {
-                vLastNonceValue = BitConverter.ToUInt32(RAMArray, (int)ADR.AVA_Data.LastNonce);
+                vLastNonceValue = BitConverter.ToUInt32(RAMArray, ADR.AVA_Data.LastNonce);
                 ReceivedNonceFromMCU = true;
             }
             if (CheckAddressReceivedDataWholeRange(ADR.AVA_Data.SendCount, 2))
             {
-                uint Value = BitConverter.ToUInt16(RAMArray, (int)ADR.AVA_Data.SendCount);
+                uint Value = BitConverter.ToUInt16(RAMArray, ADR.AVA_Data.SendCount);
                 vSendWordsValue = Value;
             }
             if (CheckAddressReceivedDataWholeRange(ADR.AVA_WorkAnswer.Status, 1))
             {
-                vWorkAnswerStatus = RAMArray[(int)ADR.AVA_WorkAnswer.Status];
+                vWorkAnswerStatus = RAMArray[ADR.AVA_WorkAnswer.Status];
                 ReceivedWorkAnswerStatusFromMCU = true;
             }
             if (CheckAddressReceivedDataWholeRange(ADR.AVA_WorkAnswer.LastChipPos, 1))
             {
-                vLastNonceChipPosValue = RAMArray[(int)ADR.AVA_WorkAnswer.LastChipPos];
+                vLastNonceChipPosValue = RAMArray[ADR.AVA_WorkAnswer.LastChipPos];
             }
             // The range checked is 6 bytes, so it covers the 4-byte nonce plus the ID byte at
             // offset 4. The Status byte at offset 5 is also inside that range.
             if (CheckAddressReceivedDataWholeRange(ADR.AVA_WorkAnswer.LastNonce, 6))
             {
-                vLastNonceBufferedValue = BitConverter.ToUInt32(RAMArray, (int)ADR.AVA_WorkAnswer.LastNonce);
-                vLastNonceBufferedID = RAMArray[(int)ADR.AVA_WorkAnswer.LastNonceID];
+                vLastNonceBufferedValue = BitConverter.ToUInt32(RAMArray, ADR.AVA_WorkAnswer.LastNonce);
+                vLastNonceBufferedID = RAMArray[ADR.AVA_WorkAnswer.LastNonceID];
                 ReceivedNonceBufferedFromMCU = true;
             }
             if (CheckAddressReceivedDataWholeRange(ADR.AVA_WorkAnswer.Serial, 4))
             {
-                SerialNumber = BitConverter.ToUInt32(RAMArray, (int)ADR.AVA_WorkAnswer.Serial);
+                SerialNumber = BitConverter.ToUInt32(RAMArray, ADR.AVA_WorkAnswer.Serial);
             }
             // The four duty words lie back to back, 8 bytes in all, in both the data block and the
             // work-answer block. Whichever block is covered last wins.
             if (CheckAddressReceivedDataWholeRange(ADR.AVA_Data.OpenLoadDuty, 8))
             {
-                vOpenLoadDuty = BitConverter.ToUInt16(RAMArray, (int)ADR.AVA_Data.OpenLoadDuty);
-                vWorkingDuty = BitConverter.ToUInt16(RAMArray, (int)ADR.AVA_Data.WorkingDuty);
-                vLastWorkingDuty = BitConverter.ToUInt16(RAMArray, (int)ADR.AVA_Data.LastWorkingDuty);
-                vClockForce = BitConverter.ToUInt16(RAMArray, (int)ADR.AVA_Data.ClockForce);
+                vOpenLoadDuty = BitConverter.ToUInt16(RAMArray, ADR.AVA_Data.OpenLoadDuty);
+                vWorkingDuty = BitConverter.ToUInt16(RAMArray, ADR.AVA_Data.WorkingDuty);
+                vLastWorkingDuty = BitConverter.ToUInt16(RAMArray, ADR.AVA_Data.LastWorkingDuty);
+                vClockForce = BitConverter.ToUInt16(RAMArray, ADR.AVA_Data.ClockForce);
                 ReceivedDutyFromMCU = true;
             }
             if (CheckAddressReceivedDataWholeRange(ADR.AVA_WorkAnswer.OpenLoadDuty, 8))
             {
-                vOpenLoadDuty = BitConverter.ToUInt16(RAMArray, (int)ADR.AVA_WorkAnswer.OpenLoadDuty);
-                vWorkingDuty = BitConverter.ToUInt16(RAMArray, (int)ADR.AVA_WorkAnswer.WorkingDuty);
-                vLastWorkingDuty = BitConverter.ToUInt16(RAMArray, (int)ADR.AVA_WorkAnswer.LastWorkingDuty);
-                vClockForce = BitConverter.ToUInt16(RAMArray, (int)ADR.AVA_WorkAnswer.ClockForce);
+                vOpenLoadDuty = BitConverter.ToUInt16(RAMArray, ADR.AVA_WorkAnswer.OpenLoadDuty);
+                vWorkingDuty = BitConverter.ToUInt16(RAMArray, ADR.AVA_WorkAnswer.WorkingDuty);
+                vLastWorkingDuty = BitConverter.ToUInt16(RAMArray, ADR.AVA_WorkAnswer.LastWorkingDuty);
+                vClockForce = BitConverter.ToUInt16(RAMArray, ADR.AVA_WorkAnswer.ClockForce);
                 ReceivedDutyFromMCU = true;
             }
         }
@@ -1558,7 +1558,7 @@ namespace HEXMiner
             MessageArray[i++] = Data;
             CS += Data;
 
-            if ((BitConverter.ToUInt16(RAMArray, (int)address) & (1 << bitPos)) > 0)
+            if ((BitConverter.ToUInt16(RAMArray, address) & (1 << bitPos)) > 0)
             {
                 Data = 0x80;
             }
@@ -2041,7 +2041,7 @@ namespace HEXMiner
                         }
                         else
                         {
-                            AddressUART += (ushort)((ushort)ReceivedData << 8);
+                            AddressUART += (ushort)(ReceivedData << 8);
                             DataHighPos = false;
                             // A zero-word answer skips the data state and goes straight to the
                             // checksum.
@@ -2334,7 +2334,7 @@ namespace HEXMiner
         {
             if (CheckAddressReceivedDataWholeRange(ADR.DeviceCode, 4))
             {
-                DeviceCode = BitConverter.ToUInt32(RAMArray, (int)ADR.DeviceCode);
+                DeviceCode = BitConverter.ToUInt32(RAMArray, ADR.DeviceCode);
                 vDeviceCodeValue = DeviceCode;
                 if (DeviceCode == VALID_DEVICE_CODE)
                 {
@@ -2343,7 +2343,7 @@ namespace HEXMiner
             }
             if (CheckAddressReceivedDataWholeRange(ADR.Version, 4))
             {
-                Version = BitConverter.ToUInt32(RAMArray, (int)ADR.Version);
+                Version = BitConverter.ToUInt32(RAMArray, ADR.Version);
                 vVersionValue = Version;
             }
         }

@@ -567,7 +567,7 @@ namespace HEXMiner
                     ((uint)input_with_pad[i] << 24) +
                     ((uint)input_with_pad[i + 1] << 16) +
                     ((uint)input_with_pad[i + 2] << 8) +
-                    (uint)input_with_pad[i + 3];
+                    input_with_pad[i + 3];
             }
 
             result = ManualCalculateSHA256(input32Bit);
