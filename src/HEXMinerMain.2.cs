@@ -24,13 +24,13 @@ namespace HEXMiner {
 
             switch (StatUART) {
                 #region idle
-                case 0: //wait Command
-                    if (vRXBUF == 0x53) {//'S'
+                case STAT_IDLE: //wait Command
+                    if (vRXBUF == START_BYTE) {
                         if (UartInLabelUpdate.Checked) lUartIn.Text = "";
                         // The position points at the start byte just stored, since the counter was
                         // already advanced.
                         DebugLastStartBytePosition = DebugBufferPosition - 1;
-                        StatUART = 1;
+                        StatUART = STAT_LENGTH;
                         TimeoutUART = UART_IN_TIMEOUT;
                         CS = 0;
                     }
@@ -38,14 +38,14 @@ namespace HEXMiner {
                 #endregion
 
                 #region cntData
-                case 1:
+                case STAT_LENGTH:
                     CntDataUART = vRXBUF;
-                    StatUART = 2;
+                    StatUART = STAT_COMMAND;
                     break;
                 #endregion
 
                 #region command
-                case 2:
+                case STAT_COMMAND:
                     // All frame-type flags are cleared on every command byte, so no flag from a
                     // previous frame leaks into this one.
                     FlFastTraceReceiving = false;
@@ -69,10 +69,10 @@ namespace HEXMiner {
                             //1pw, ID, Data - Fast
                             FlFastTracePositionUsed = true;
                             FastTraceDataMask = CntDataUART;
-                            if (FastTraceDataMask == 0) StatUART = 12;
+                            if (FastTraceDataMask == 0) StatUART = STAT_POS;
                             else {
                                 CntrUART = 0;
-                                StatUART = 10;
+                                StatUART = STAT_FAST_DATA;
                             }
                             FlFastTraceIDChange = false;
                             FastTraceDelay = CommandUART & 0x0F;
@@ -81,7 +81,7 @@ namespace HEXMiner {
                             //n/pw, ID, Data - Fast
                             FastTraceDataMask = 0;
                             FastTracePosition = CntDataUART;
-                            StatUART = 5;
+                            StatUART = STAT_CS;
                             FlFastTraceIDChange = false;
                             FastTraceDelay = CommandUART & 0x03;
                             FastTraceMessagesCount = ((CommandUART >> 2) & 0x03) + 1;
@@ -93,7 +93,7 @@ namespace HEXMiner {
                             //n/pw, ID, Data - Fast
                             FastTraceDataMask = 0;
                             FastTracePosition = CntDataUART;
-                            StatUART = 5;
+                            StatUART = STAT_CS;
                             FlFastTraceIDChange = false;
                             FastTraceDelay = CommandUART & 0x0F;
                         }
@@ -104,54 +104,54 @@ namespace HEXMiner {
                             FastTraceDataCount = CntDataUART;
                             FastTraceDataMask = RW_MAX_LENGTH;
                             CntrUART = 0;
-                            StatUART = 10;
+                            StatUART = STAT_FAST_DATA;
                             FlFastTraceIDChange = true;
                             FastTraceDelay = CommandUART & 0x0F;
                         }
                         else {
-                            if (vRXBUF == 0x53) {//'S'
+                            if (vRXBUF == START_BYTE) {
                                 if (UartInLabelUpdate.Checked) lUartIn.Text = "";
-                                StatUART = 1;
+                                StatUART = STAT_LENGTH;
                                 TimeoutUART = UART_IN_TIMEOUT;
                                 CS = 0;
                             }
-                            else StatUART = 0;
+                            else StatUART = STAT_IDLE;
                         }
                         break;
                     }
                     switch (CommandUART) {
-                        case 0x44:
+                        case COMMAND_LIST1:
                             FlFastTraceTime2Bytes = false;
                             FlFastTracePositionUsed = true;
                             FastTraceDataMask = CntDataUART;
-                            StatUART = 6;
+                            StatUART = STAT_TIME1;
                             FlFastTraceIDChange = false;
                             break;
-                        case 0x45:
+                        case COMMAND_LIST2:
                             FlFastTracePositionUsed = true;
                             FlFastTraceTime2Bytes = true;
                             FastTraceDataMask = CntDataUART;
-                            StatUART = 6;
+                            StatUART = STAT_TIME1;
                             FlFastTraceIDChange = false;
                             break;
-                        case 0x47:
+                        case COMMAND_LIST3:
                             FlFastTracePositionUsed = true;
                             FlFastTraceTime2Bytes = true;
                             FlFastTraceTime3Bytes = true;
                             FastTraceDataMask = CntDataUART;
-                            StatUART = 6;
+                            StatUART = STAT_TIME1;
                             FlFastTraceIDChange = false;
                             break;
-                        case 0x48:
+                        case COMMAND_LIST4:
                             FlFastTracePositionUsed = true;
                             FlFastTraceTime2Bytes = true;
                             FlFastTraceTime3Bytes = true;
                             FlFastTraceTime4Bytes = true;
                             FastTraceDataMask = CntDataUART;
-                            StatUART = 6;
+                            StatUART = STAT_TIME1;
                             FlFastTraceIDChange = false;
                             break;
-                        case 0x46:
+                        case COMMAND_FIRST:
                             // For 0x46 bits 4 and 6 of the count byte choose the time width: only
                             // bit 4 gives 2 bytes, only bit 6 gives 3, both give 4.
                             if ((CntDataUART & 0x50) == 0x10)
@@ -165,50 +165,50 @@ namespace HEXMiner {
                             CntDataUART &= 0x0F;
                             FastTraceDataCount = CntDataUART;
                             FastTraceDataMask = RW_MAX_LENGTH;
-                            StatUART = 6;
+                            StatUART = STAT_TIME1;
                             break;
 
-                        case 0x52://Reading from DS
-                        case 0x57://Writing into DS
+                        case COMMAND_READ://Reading from DS
+                        case COMMAND_WRITE://Writing into DS
                             DataHighPos = false;
                             // Read and write replies carry CntDataUART 16-bit words, so the
                             // payload is twice as many bytes, for example 3 words give 6 bytes.
                             CntBytesUART = (ushort)((CntDataUART * 2));
-                            StatUART = 3;
+                            StatUART = STAT_ADDRESS;
                             break;
-                        case 0x41://'A' Error
+                        case COMMAND_ERR_TIME1://'A' Error
                             FlFastTraceReceiving = true;
                             FastTraceDelay = CntDataUART;
                             FlFastTracePositionUsed = false;
                             FlErrorMessage = true;
-                            StatUART = 5;
+                            StatUART = STAT_CS;
                             break;
-                        case 0x43://'C' Attention
+                        case COMMAND_ERR_TIME2://'C' Attention
                             FlFastTraceReceiving = true;
                             FastTraceDelay = CntDataUART;
                             FlFastTracePositionUsed = false;
                             FlErrorMessage = true;
-                            StatUART = 7;
+                            StatUART = STAT_TIME2;
                             break;
-                        case 0x49://'I' Attention (2 bytes of Time)
+                        case COMMAND_ERR_TIME3://'I' Attention (2 bytes of Time)
                             FlFastTraceTime3Bytes = true;
                             FlFastTraceReceiving = true;
                             FastTraceDelay = CntDataUART;
                             FlFastTracePositionUsed = false;
                             FlErrorMessage = true;
-                            StatUART = 7;
+                            StatUART = STAT_TIME2;
                             break;
-                        case 0x4A://'J' Attention (3 bytes of Time)
+                        case COMMAND_ERR_TIME4://'J' Attention (3 bytes of Time)
                             FlFastTraceTime3Bytes = true;
                             FlFastTraceTime4Bytes = true;
                             FlFastTraceReceiving = true;
                             FastTraceDelay = CntDataUART;
                             FlFastTracePositionUsed = false;
                             FlErrorMessage = true;
-                            StatUART = 7;
+                            StatUART = STAT_TIME2;
                             break;
 
-                        case 0x4B://'K' - E1 - Collision
+                        case COMMAND_E1://'K' - E1 - Collision
                             FlFastTraceReceiving = true;
                             // For 'K' the top three bits of the count byte are the delay and the
                             // low five bits plus one are the message count, for example 0x45 gives
@@ -221,25 +221,25 @@ namespace HEXMiner {
                             FlFastTracePositionUsed = false;
                             FlErrorMessage = true;
                             FlErrorMessageE1 = true;
-                            StatUART = 5;
+                            StatUART = STAT_CS;
                             break;
                         default:
                             // An unknown command that is itself 'S' is taken as the start of a new
                             // frame, so a lost byte does not cost the next frame.
-                            if (vRXBUF == 0x53) {//'S'
+                            if (vRXBUF == START_BYTE) {
                                 if (UartInLabelUpdate.Checked) lUartIn.Text = "";
-                                StatUART = 1;
+                                StatUART = STAT_LENGTH;
                                 TimeoutUART = UART_IN_TIMEOUT;
                                 CS = 0;
                             }
-                            else StatUART = 0;
+                            else StatUART = STAT_IDLE;
                             break;
                     }
                     break;
                 #endregion
 
                 #region address
-                case 3:
+                case STAT_ADDRESS:
                     if (!DataHighPos) {
                         AddressUART = vRXBUF;
                         DataHighPos = true;
@@ -251,9 +251,9 @@ namespace HEXMiner {
                         // A read or write with zero words has no data, so it goes straight to the
                         // checksum.
                         if (CntDataUART > 0)
-                            StatUART = 4;
+                            StatUART = STAT_DATA;
                         else
-                            StatUART = 5;
+                            StatUART = STAT_CS;
                         CntrUART = 0;
                         CntrBytesUART = 0;
                     }
@@ -261,7 +261,7 @@ namespace HEXMiner {
                 #endregion
 
                 #region data
-                case 4:
+                case STAT_DATA:
                     if (!DataHighPos) {
                         // Bytes beyond the buffer are dropped but still counted, so the frame
                         // stays in step and still reaches its checksum.
@@ -276,74 +276,74 @@ namespace HEXMiner {
                         ++CntrUART;
                         // The word counter advances only on the second byte of each pair; the
                         // state ends after CntDataUART words.
-                        if (CntrUART >= CntDataUART) StatUART = 5;
+                        if (CntrUART >= CntDataUART) StatUART = STAT_CS;
                     }
                     ++CntrBytesUART;
                     break;
                 #endregion
 
                 #region fastTime
-                case 6:
+                case STAT_TIME1:
                     FlFastTraceReceiving = true;
                     FastTracePosition = -1;
                     FastTraceDelay = vRXBUF;
                     // The time is little-endian: each further state adds the next byte 8 bits
                     // higher, so 2, 3 or 4 bytes build the delay.
                     if (FlFastTraceTime2Bytes) {
-                        StatUART = 7;
+                        StatUART = STAT_TIME2;
                     }
                     else {
                         if (FastTraceDataMask > 0) {
                             CntrUART = 0;
-                            StatUART = 10;
+                            StatUART = STAT_FAST_DATA;
                         }
-                        else StatUART = 12;
+                        else StatUART = STAT_POS;
                     }
                     break;
-                case 7:
+                case STAT_TIME2:
                     FastTraceDelay += (vRXBUF << 8);
                     if (FlFastTraceTime3Bytes) {
-                        StatUART = 8;
+                        StatUART = STAT_TIME3;
                     }
                     else if (FlErrorMessage) {
-                        StatUART = 5;
+                        StatUART = STAT_CS;
                     }
                     else if (FastTraceDataMask > 0) {
                         CntrUART = 0;
-                        StatUART = 10;
+                        StatUART = STAT_FAST_DATA;
                     }
-                    else StatUART = 12;
+                    else StatUART = STAT_POS;
                     break;
-                case 8:
+                case STAT_TIME3:
                     FastTraceDelay += (vRXBUF << 16);
                     if (FlFastTraceTime4Bytes) {
-                        StatUART = 9;
+                        StatUART = STAT_TIME4;
                     }
                     else if (FlErrorMessage) {
-                        StatUART = 5;
+                        StatUART = STAT_CS;
                     }
                     else if (FastTraceDataMask > 0) {
                         CntrUART = 0;
-                        StatUART = 10;
+                        StatUART = STAT_FAST_DATA;
                     }
-                    else StatUART = 12;
+                    else StatUART = STAT_POS;
                     break;
 
-                case 9:
+                case STAT_TIME4:
                     FastTraceDelay += (vRXBUF << 24);
                     if (FlErrorMessage) {
-                        StatUART = 5;
+                        StatUART = STAT_CS;
                     }
                     else if (FastTraceDataMask > 0) {
                         CntrUART = 0;
-                        StatUART = 10;
+                        StatUART = STAT_FAST_DATA;
                     }
-                    else StatUART = 12;
+                    else StatUART = STAT_POS;
                     break;
                 #endregion
 
                 #region fastData
-                case 10:
+                case STAT_FAST_DATA:
                     // Empty slots in the mask are skipped; each received byte goes to the next
                     // slot whose mask bit is set.
                     while ((FastTraceDataMask & 0x01) == 0) {
@@ -365,27 +365,27 @@ namespace HEXMiner {
                                 // When the mask is used up, ID frames go on to read the 4 ID
                                 // bytes; the others read a position byte, with the mask restored
                                 // to the count byte.
-                                if (CommandUART == 0x46 || CommandUART <= 0x0F) {
+                                if (CommandUART == COMMAND_FIRST || CommandUART <= 0x0F) {
                                     FastTraceDataMask = RW_MAX_LENGTH;
                                     CntrUART = 0;
-                                    StatUART = 11;
+                                    StatUART = STAT_ID;
                                 }
                                 else {
                                     FastTraceDataMask = CntDataUART;
-                                    StatUART = 12;
+                                    StatUART = STAT_POS;
                                 }
                                 break;
                             }
                         }
                     }
                     else {
-                        if (vRXBUF == 0x53) {//'S'
+                        if (vRXBUF == START_BYTE) {
                             if (UartInLabelUpdate.Checked) lUartIn.Text = "";
-                            StatUART = 1;
+                            StatUART = STAT_LENGTH;
                             TimeoutUART = UART_IN_TIMEOUT;
                             CS = 0;
                         }
-                        else StatUART = 0;
+                        else StatUART = STAT_IDLE;
                         vError.Text = "Wrong UART Position";
                     }
                     break;
@@ -393,29 +393,29 @@ namespace HEXMiner {
                 #endregion
 
                 #region fastId
-                case 11:
+                case STAT_ID:
                     // Four ID bytes are stored in order; then a position byte follows only when
                     // the frame marked it as used.
                     FastTraceID[CntrUART] = vRXBUF;
                     ++CntrUART;
                     if (CntrUART >= 4) {
                         if (FlFastTracePositionUsed) {
-                            StatUART = 12;
+                            StatUART = STAT_POS;
                         }
-                        else StatUART = 5;
+                        else StatUART = STAT_CS;
                     }
                     break;
                 #endregion
 
                 #region fastPos
-                case 12:
+                case STAT_POS:
                     FastTracePosition = vRXBUF;
-                    StatUART = 5;
+                    StatUART = STAT_CS;
                     break;
                 #endregion
 
                 #region checksum
-                case 5:
+                case STAT_CS:
                     // CS wraps as the running sum, so the check compares only against the sum kept
                     // by CS, with the start byte included and the checksum byte excluded.
                     if (CS == vRXBUF) {
@@ -434,31 +434,31 @@ namespace HEXMiner {
                             RWRequestProcessedCheck();
                             FlRWCommandReceived = true;
                         }
-                        StatUART = 0;
+                        StatUART = STAT_IDLE;
                     }
                     else { //Checksum error
                         ++vCSBad.Value;
                         if (UartInLabelUpdate.Checked) lUartIn.Text = "";
                         // A bad checksum byte that is 'S' starts a new frame at once, so
                         // resynchronising does not need an extra byte.
-                        if (vRXBUF == 0x53) {//'S'
+                        if (vRXBUF == START_BYTE) {
                             if (UartInLabelUpdate.Checked) lUartIn.Text = "";
-                            StatUART = 1;
+                            StatUART = STAT_LENGTH;
                             TimeoutUART = UART_IN_TIMEOUT;
                             CS = 0;
                         }
-                        else StatUART = 0;
+                        else StatUART = STAT_IDLE;
                     }
                     break;
                 #endregion
                 default:
-                    if (vRXBUF == 0x53) {//'S'
+                    if (vRXBUF == START_BYTE) {
                         if (UartInLabelUpdate.Checked) lUartIn.Text = "";
-                        StatUART = 1;
+                        StatUART = STAT_LENGTH;
                         TimeoutUART = UART_IN_TIMEOUT;
                         CS = 0;
                     }
-                    else StatUART = 0;
+                    else StatUART = STAT_IDLE;
                     if (UartInLabelUpdate.Checked) lUartIn.Text = "";
                     break;
 
@@ -489,7 +489,7 @@ namespace HEXMiner {
         }
 
         private void CommandUARTProcessFast() {
-            if (CommandUART == 0x52) {//read from processor
+            if (CommandUART == COMMAND_READ) {//read from processor
                 int length = CntDataUART * 2;
                 // The copy is made only when the whole payload fits both the receive buffer and
                 // the image; otherwise the reply is ignored and no read flag is set.
@@ -498,7 +498,7 @@ namespace HEXMiner {
                     ReceivedReadMessage = true;
                 }
             }
-            else if (CommandUART == 0x57) {//write to processor
+            else if (CommandUART == COMMAND_WRITE) {//write to processor
                 ReceivedWriteMessage = true;
             }
         }
