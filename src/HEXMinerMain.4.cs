@@ -102,10 +102,10 @@ namespace HEXMiner
                 if (ReadRequestAnswerWaiting)
                 {
                     ReadRequestAnswerTimeout++;
-                    if (ReadRequestAnswerTimeout >= 6)
+                    if (ReadRequestAnswerTimeout >= RW_NO_ANSWER_TIMEOUT)
                     {
                         ReadRequestTries++;
-                        if (ReadRequestTries > 3)
+                        if (ReadRequestTries > RW_RESEND_TRIES)
                         {
                             //DEVICE NOT ANSWERED
                             ReadRequestLength = 0;
@@ -152,10 +152,10 @@ namespace HEXMiner
                 if (WriteRequestAnswerWaiting)
                 {
                     WriteRequestAnswerTimeout++;
-                    if (WriteRequestAnswerTimeout >= 6)
+                    if (WriteRequestAnswerTimeout >= RW_NO_ANSWER_TIMEOUT)
                     {
                         WriteRequestTries++;
-                        if (WriteRequestTries > 3)
+                        if (WriteRequestTries > RW_RESEND_TRIES)
                         {
                             //DEVICE NOT ANSWERED
                             WriteRequestLength = 0;
@@ -322,19 +322,19 @@ namespace HEXMiner
             // before the maximum so that setting the maximum does not throw for a value above it.
             if (vBitfury.Checked)
             {
-                if (vVoltageSet.Value > 1)
+                if (vVoltageSet.Value > MAX_VOLTAGE_BITFURY)
                 {
-                    vVoltageSet.Value = 1;
+                    vVoltageSet.Value = MAX_VOLTAGE_BITFURY;
                 }
-                vVoltageSet.Maximum = 1;
+                vVoltageSet.Maximum = MAX_VOLTAGE_BITFURY;
             }
             else
             {
-                if (vVoltageSet.Value > 1.6M)
+                if (vVoltageSet.Value > MAX_VOLTAGE_AVALON)
                 {
-                    vVoltageSet.Value = 1.6M;
+                    vVoltageSet.Value = MAX_VOLTAGE_AVALON;
                 }
-                vVoltageSet.Maximum = 1.6M;
+                vVoltageSet.Maximum = MAX_VOLTAGE_AVALON;
             }
 
             if (vAutoStartStratum.Checked)
@@ -650,13 +650,13 @@ namespace HEXMiner
                 // With no protocol chosen, Avalon (index 2) is used by default.
                 if (vProtocol.SelectedIndex < 0)
                 {
-                    vProtocol.SelectedIndex = 2;
+                    vProtocol.SelectedIndex = PROTOCOL_AVALON;
                 }
 
                 bConnect.Enabled = true;
                 bConnect.Text = "Stop";
 
-                if (vProtocol.SelectedIndex == 0)
+                if (vProtocol.SelectedIndex == PROTOCOL_ICARUS)
                 {
                     newindex = ICA.Length;
                     Array.Resize(ref ICA, newindex + 1);
@@ -667,7 +667,7 @@ namespace HEXMiner
                     this.vSerialPortName.Text = ICA[newindex].serial.PortName.ToString();
                     this.vICAIndex.Text = "ICA[" + newindex.ToString() + "]";
                 }
-                else if (vProtocol.SelectedIndex == 1)
+                else if (vProtocol.SelectedIndex == PROTOCOL_KLONDIKE)
                 {
                     newindex = Klondike.Length;
                     Array.Resize(ref Klondike, newindex + 1);
@@ -686,7 +686,7 @@ namespace HEXMiner
                     this.vSerialPortName.Text = Klondike[newindex].serial.PortName.ToString();
                     this.vICAIndex.Text = "Klondike[" + newindex.ToString() + "]";
                 }
-                else if (vProtocol.SelectedIndex == 2)
+                else if (vProtocol.SelectedIndex == PROTOCOL_AVALON)
                 {
                     newindex = Avalon.Length;
                     Array.Resize(ref Avalon, newindex + 1);
@@ -778,7 +778,7 @@ namespace HEXMiner
                     // Sets the status byte in the local RAM image before framing it. The write
                     // frame is built from RAMArray, so this order is required. The frame is sent
                     // twice so the board still gets the stop if one frame is lost.
-                    this.RAMArray[this.ADR.AVA_WorkQueue.Status] = 0x04;
+                    this.RAMArray[this.ADR.AVA_WorkQueue.Status] = STAT_STOP_REQ;
                     Avalon[i].IcarusSend(WriteRequestArrayPrepare(this.ADR.AVA_WorkQueue.Status, 1));
 
                     Avalon[i].IcarusSend(WriteRequestArrayPrepare(this.ADR.AVA_WorkQueue.Status, 1));

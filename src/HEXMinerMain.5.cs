@@ -222,7 +222,7 @@ namespace HEXMiner
                     // WorkingTimeout is shown divided by 10.
                     vTimeout.Value = (decimal)ICA[Index].WorkingTimeout / 10;
                     vICAIndex.Text = "ICA[" + Index.ToString() + "]";
-                    vProtocol.SelectedIndex = 0;
+                    vProtocol.SelectedIndex = PROTOCOL_ICARUS;
                 }
                 else if (FlagKlondike)
                 {
@@ -230,7 +230,7 @@ namespace HEXMiner
                     vTimeout.Value = (decimal)Klondike[Index].WorkingTimeout / 10;
                     vHashClockAsic.Value = Klondike[Index].HashClock;
                     vICAIndex.Text = "Klondike[" + Index.ToString() + "]";
-                    vProtocol.SelectedIndex = 1;
+                    vProtocol.SelectedIndex = PROTOCOL_KLONDIKE;
                 }
                 else if (FlagAvalon)
                 {
@@ -240,7 +240,7 @@ namespace HEXMiner
                     vChipCount.Value = Avalon[Index].ASICCount;
                     vVoltageSet.Value = Avalon[Index].VoltageSet;
                     vICAIndex.Text = "Avalon[" + Index.ToString() + "]";
-                    vProtocol.SelectedIndex = 2;
+                    vProtocol.SelectedIndex = PROTOCOL_AVALON;
 
                     LastAvalonIndex = Index;
                 }
@@ -250,7 +250,7 @@ namespace HEXMiner
                 vICAIndex.Text = "";
                 // The protocol defaults to Avalon only when nothing is chosen yet, so a user's
                 // earlier choice is kept.
-                if (vProtocol.SelectedIndex < 0) vProtocol.SelectedIndex = 2;
+                if (vProtocol.SelectedIndex < 0) vProtocol.SelectedIndex = PROTOCOL_AVALON;
 
 
                 try
@@ -432,12 +432,12 @@ namespace HEXMiner
             // here, so only that one entry carries 5, and later entries get the normal status 1.
             if (!Avalon[index].FlagNewBlock)
             {
-                RAMArray[ADR.AVA_WorkQueue.Status] = 1;
+                RAMArray[ADR.AVA_WorkQueue.Status] = STAT_NEW_WORK;
             }
             else
             {
                 Avalon[index].FlagNewBlock = false;
-                RAMArray[ADR.AVA_WorkQueue.Status] = 5;
+                RAMArray[ADR.AVA_WorkQueue.Status] = STAT_NEW_WORK_CLEAR_OLD;
             }
         }
         private void AvalonMiningProcess()

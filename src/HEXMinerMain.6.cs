@@ -502,7 +502,7 @@ namespace HEXMiner
                 lStatus.Text = "Serial Port Closed";
                 bAConnect.Text = "Connect";
 
-                AutoConnectStatus = 0;
+                AutoConnectStatus = AUTO_IDLE;
 
                 this.Text = stringFormCaption + " - Device Disconnected";
 
@@ -534,7 +534,7 @@ namespace HEXMiner
                             bAConnect.Text = "Disconnect";
                             lStatus.Text = "" + serialPort.PortName + " Opened";
 
-                            AutoConnectStatus = 2;
+                            AutoConnectStatus = AUTO_ASK;
                             cAutoConnect.Checked = true;
 
                             DeviceCode = 0;
@@ -548,7 +548,7 @@ namespace HEXMiner
                 else
                 {
                     cAutoConnect.Checked = true;
-                    AutoConnectStatus = 1;
+                    AutoConnectStatus = AUTO_START;
                 }
             }
 
@@ -569,11 +569,11 @@ namespace HEXMiner
                 vPortName.Enabled = true;
 
                 // When auto-connect is switched off, the state is reset unless AutoConnectStatus
-                // is 4, in which case the existing state is kept.
-                if (AutoConnectStatus != 4)
+                // is AUTO_CONNECTED, in which case the existing state is kept.
+                if (AutoConnectStatus != AUTO_CONNECTED)
                 {
                     bConnect.Text = "Connect";
-                    AutoConnectStatus = 0;
+                    AutoConnectStatus = AUTO_IDLE;
                 }
             }
             else

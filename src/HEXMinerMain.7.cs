@@ -606,11 +606,11 @@ namespace HEXMiner
                             {
                                 if (vBitfury.Checked)
                                 {
-                                    vVoltageSet.Maximum = 1;
+                                    vVoltageSet.Maximum = MAX_VOLTAGE_BITFURY;
                                 }
                                 else
                                 {
-                                    vVoltageSet.Maximum = (decimal)1.6;
+                                    vVoltageSet.Maximum = MAX_VOLTAGE_AVALON;
                                 }
                             }
                         }
@@ -625,11 +625,11 @@ namespace HEXMiner
                             {
                                 if (vBitfury.Checked)
                                 {
-                                    vHashClockAsic.Maximum = 1000;
+                                    vHashClockAsic.Maximum = MAX_CLOCK_BITFURY;
                                 }
                                 else
                                 {
-                                    vHashClockAsic.Maximum = 1000;
+                                    vHashClockAsic.Maximum = MAX_CLOCK_AVALON;
                                 }
                             }
                         }
