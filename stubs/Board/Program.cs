@@ -1,7 +1,7 @@
 // Stand-in, not part of HEX Miner: it takes the place of a board's controller on a serial line,
 // which can't be had here. It makes a pty pair, links the program's end at the path it is given
 // (such as /dev/ttyUSB0, which the port lists show, or COM12 in the program's working directory)
-// and speaks the framed memory protocol of MCU.cs and HEXMinerMain.2.cs over a 64 KiB memory:
+// and speaks the framed memory protocol of MCU.cs and HEXMinerMain.Receive.cs over a 64 KiB memory:
 // 'R' reads words, 'W' writes them, 'B' sets or clears one bit; each answer is a frame of the same
 // kind, and a frame with a bad checksum is dropped. It hashes the work it is given for real, from
 // the midstate, and reports the nonces whose double SHA-256 ends in two zero bytes (the target of
