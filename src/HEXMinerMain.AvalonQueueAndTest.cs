@@ -421,34 +421,34 @@ namespace HEXMiner
         {
             // The PLL divider is held in bits 18 to 28 of the low word, an 11-bit field.
             var vPLLDIV = ((UInt64)vClockCFGL.Value >> 18) & 0x000007FF;
-            var vEXTMULT_DIV32 = (((UInt64)vClockCFGL.Value >> 29) & 0x00000007) + (((UInt64)vClockCFGL.Value & 0x00000007) * 8);
 
             // The hash clock is half the PLL divider; for example a divider of 400 shows 200.
             vHashClock.Value = vPLLDIV / 2;
         }
 
         /// <summary>
-        /// Builds the 64-bit clock word from the high and low parts. Because vXCLK equals XCLKIN,
-        /// vPLLDIV reduces to HashClock * 2; an XCLKIN of 0 makes the division throw.
+        /// Builds the 64-bit clock word from the high and low parts. Because vXCLK equals
+        /// XCLKINClock, vPLLDIV reduces to HashClock * 2; an XCLKINClock of 0 makes the division
+        /// throw.
         /// </summary>
-        private UInt64 GenerateConfigWord(int HashClock, int XCLKIN)
+        private UInt64 GenerateConfigWord(int HashClock, int XCLKINClock)
         {
             ulong Res = 0;
 
-            uint vClockCFGL = 0;
-            uint vClockCFGH = 0;
+            uint vClockCFGL_Local = 0;
+            uint vClockCFGH_Local = 0;
 
-            int vXCLK = XCLKIN;
-            int vPLLDIV = HashClock * 2 * vXCLK / XCLKIN;
+            int vXCLK = XCLKINClock;
+            int vPLLDIV = HashClock * 2 * vXCLK / XCLKINClock;
 
             // The low word holds the lowest 3 bits of vXCLK at bits 29 to 31 and the PLL divider
             // from bit 18. The shift by 3 on the next line puts the remaining bits of vXCLK into
             // the high word.
-            vClockCFGL = (UInt32)((vXCLK << 29) | (vPLLDIV << 18) | CLOCK_LOW_CFG);
-            vClockCFGH = (UInt32)((vXCLK >> 3) | CLOCK_HIGH_CFG);
-            Res = vClockCFGH;
+            vClockCFGL_Local = (UInt32)((vXCLK << 29) | (vPLLDIV << 18) | CLOCK_LOW_CFG);
+            vClockCFGH_Local = (UInt32)((vXCLK >> 3) | CLOCK_HIGH_CFG);
+            Res = vClockCFGH_Local;
             Res = Res << 32;
-            Res += vClockCFGL;
+            Res += vClockCFGL_Local;
 
             return Res;
         }

@@ -699,20 +699,16 @@ namespace HEXMiner
 
         private void bFillData_Click(object sender, EventArgs e)
         {
-            byte[] shamidstate2;
-
             string resString;
             string resMidState;
             string resHashInput;
-            resMidState = "";
-            resHashInput = "";
 
             // Only index 0 has test data; other selections leave the fields unchanged.
             if (vFillData.SelectedIndex == 0) //Bitcoin test data
             {
                 resString = new Pool().DBG_REPLY;
 
-                shamidstate2 = new Pool().ParseDataForASIC(resString, out resMidState, out resHashInput);
+                new Pool().ParseDataForASIC(resString, out resMidState, out resHashInput);
 
                 vMidState.Text = resMidState;
                 vHashInput.Text = resHashInput;

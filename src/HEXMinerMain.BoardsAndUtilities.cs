@@ -92,7 +92,6 @@ namespace HEXMiner
             while (vHashInput.Text.IndexOf(' ') >= 0) vHashInput.Text = vHashInput.Text.Remove(vHashInput.Text.IndexOf(' '), 1);       //delete old style spaces
             Work MidStateWork = new Work(new byte[65]);
 
-            byte[] midstate = new byte[64];
             uint[] midstateTemp = Utils.ConvertByteTo32BitArray(Utils.ToBytes(vMidState.Text));
             // A short midstate is zero-filled up to 8 words so the eight display fields can always
             // be set.

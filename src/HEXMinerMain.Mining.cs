@@ -500,7 +500,7 @@ namespace HEXMiner
         /// </summary>
         public string[] BackgroundWorkerGetDebugInfo()
         {
-            string[] ret = new string[0];
+            string[] ret;
             lock (this)
             {
                 ret = (string[])BackgroundWorkerDebugInfo.Clone();

@@ -247,8 +247,7 @@ namespace HEXMiner
         /// </summary>
         public string[] GetDebugInfo()
         {
-            string[] details = new string[0];
-            details = (string[])DebugInfo.Clone();
+            string[] details = (string[])DebugInfo.Clone();
             Array.Resize<string>(ref DebugInfo, 0);
             return details;
         }

@@ -80,8 +80,7 @@ namespace HEXMiner
         /// </summary>
         public string[] GetDebugInfo()
         {
-            string[] temp = new string[0];
-            temp = (string[])this.DebugInfo.Clone();
+            string[] temp = (string[])this.DebugInfo.Clone();
             Array.Resize(ref this.DebugInfo, 0);
 
             return temp;

@@ -306,10 +306,9 @@ namespace HEXMiner
             {
                 if (flipNonce)
                 {
-                    uint newNonce = 0;
                     var nonceBytes = BitConverter.GetBytes(nonce);
                     Array.Reverse(nonceBytes);
-                    newNonce = BitConverter.ToUInt32(nonceBytes, 0);
+                    uint newNonce = BitConverter.ToUInt32(nonceBytes, 0);
                     // Word 3 of the second 64-byte block covers header bytes 76 to 79, where the
                     // nonce sits.
                     Data32Second512[3] = newNonce;
@@ -374,8 +373,7 @@ namespace HEXMiner
 
         public string[] GetDebugInfo()
         {
-            string[] output = new string[0];
-            output = (string[])DebugInfo.Clone();
+            string[] output = (string[])DebugInfo.Clone();
             // Reading the debug info drains it, so each message is returned only once.
             Array.Resize(ref DebugInfo, 0);
             return output;
@@ -472,7 +470,6 @@ namespace HEXMiner
                     g = current[6];
                     h = current[7];
                 }
-                i = 0;
                 for (i = 0; i < 64; i++)
                 {
                     if (i >= 16)
@@ -554,7 +551,7 @@ namespace HEXMiner
         private byte[] ManualCalculateSHA256ByteArray(byte[] input)
         {
             byte[] output;
-            uint[] result = new uint[8];
+            uint[] result;
             uint[] input32Bit;
             byte[] input_with_pad = AddPadding448Mod512(input);
 
