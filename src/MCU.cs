@@ -411,7 +411,7 @@ namespace HEXMiner
         /// </summary>
         private void LoadAddresses()
         {
-            ushort BFWordAddress;
+            ushort TempPos;
             ushort address = 0x6800;
 
             ADR.BUCK_Data.LastVoltage = address;
@@ -432,10 +432,10 @@ namespace HEXMiner
             address += 2;
             ADR.BUCK_Data.Flags = address;
             // The bit positions are numbered in a different order from the struct declaration.
-            BFWordAddress = 0;
-            ADR.BUCK_Data.UseVoltageTrackingPos = BFWordAddress++;
-            ADR.BUCK_Data.UseFinestIncreasePos = BFWordAddress++;
-            ADR.BUCK_Data.UseFinestDecreasePos = BFWordAddress++;
+            TempPos = 0;
+            ADR.BUCK_Data.UseVoltageTrackingPos = TempPos++;
+            ADR.BUCK_Data.UseFinestIncreasePos = TempPos++;
+            ADR.BUCK_Data.UseFinestDecreasePos = TempPos++;
             address += 2;
 
 
@@ -552,14 +552,14 @@ namespace HEXMiner
             ADR.AVA_Data.SendCount = address;
             address += 2;
             ADR.AVA_Data.Flags = address;
-            BFWordAddress = 0;
-            ADR.AVA_Data.FlagReceivedNoncePos = BFWordAddress++;
-            ADR.AVA_Data.FlagSendWorkPos = BFWordAddress++;
-            ADR.AVA_Data.FlagReceivedBitPos = BFWordAddress++;
-            ADR.AVA_Data.FlagSendTestWorkPos = BFWordAddress++;
-            ADR.AVA_Data.FlagStopWorkPos = BFWordAddress++;
-            ADR.AVA_Data.FlagSendWorkBranch2 = BFWordAddress++;
-            ADR.AVA_Data.FlagSendTestInitWorkPos = BFWordAddress++;
+            TempPos = 0;
+            ADR.AVA_Data.FlagReceivedNoncePos = TempPos++;
+            ADR.AVA_Data.FlagSendWorkPos = TempPos++;
+            ADR.AVA_Data.FlagReceivedBitPos = TempPos++;
+            ADR.AVA_Data.FlagSendTestWorkPos = TempPos++;
+            ADR.AVA_Data.FlagStopWorkPos = TempPos++;
+            ADR.AVA_Data.FlagSendWorkBranch2 = TempPos++;
+            ADR.AVA_Data.FlagSendTestInitWorkPos = TempPos++;
             address += 2;
             ADR.AVA_Data.ReceivedNonce = address;
             address += 4;
@@ -609,41 +609,41 @@ namespace HEXMiner
             ADR.SaveData.CANTxArrayWordsLength = ADR.SaveData.CANTxArrayBytesLength / 2;
             for (int i = 0; i < ADR.SaveData.CANTxCount; i++)
             {
-                BFWordAddress = 0;
+                TempPos = 0;
                 ADR.SaveData.CANTx[i].IDNew = address;
-                ADR.SaveData.CANTxMessageOffsetIDNew = BFWordAddress;
+                ADR.SaveData.CANTxMessageOffsetIDNew = TempPos;
                 address += 4;
-                BFWordAddress += 4;
+                TempPos += 4;
 
                 ADR.SaveData.CANTx[i].Data0 = address;
-                ADR.SaveData.CANTxMessageOffsetData0 = BFWordAddress;
+                ADR.SaveData.CANTxMessageOffsetData0 = TempPos;
                 address += 2;
-                BFWordAddress += 2;
+                TempPos += 2;
 
                 ADR.SaveData.CANTx[i].Data1 = address;
-                ADR.SaveData.CANTxMessageOffsetData1 = BFWordAddress;
+                ADR.SaveData.CANTxMessageOffsetData1 = TempPos;
                 address += 2;
-                BFWordAddress += 2;
+                TempPos += 2;
 
                 ADR.SaveData.CANTx[i].Data2 = address;
-                ADR.SaveData.CANTxMessageOffsetData2 = BFWordAddress;
+                ADR.SaveData.CANTxMessageOffsetData2 = TempPos;
                 address += 2;
-                BFWordAddress += 2;
+                TempPos += 2;
 
                 ADR.SaveData.CANTx[i].Data3 = address;
-                ADR.SaveData.CANTxMessageOffsetData3 = BFWordAddress;
+                ADR.SaveData.CANTxMessageOffsetData3 = TempPos;
                 address += 2;
-                BFWordAddress += 2;
+                TempPos += 2;
 
                 ADR.SaveData.CANTx[i].LengthDelay = address;
-                ADR.SaveData.CANTxMessageOffsetLengthDelay = BFWordAddress;
+                ADR.SaveData.CANTxMessageOffsetLengthDelay = TempPos;
                 // The delay and data-length offsets both point into the length/delay word. The
                 // data length is placed one byte after the delay's offset.
-                ADR.SaveData.CANTxMessageOffsetDelay = BFWordAddress;
-                BFWordAddress++;
-                ADR.SaveData.CANTxMessageOffsetDataLength = BFWordAddress;
+                ADR.SaveData.CANTxMessageOffsetDelay = TempPos;
+                TempPos++;
+                ADR.SaveData.CANTxMessageOffsetDataLength = TempPos;
                 address += 2;
-                BFWordAddress += 2;
+                TempPos += 2;
             }
 
             ADR.SaveData.CANBaud = address;
@@ -666,18 +666,18 @@ namespace HEXMiner
             ADR.SaveData.LiveDataFlag = address;
 
             ADR.SaveData.SaveDataFlags = address;
-            ushort m_bitOffset = 0;
-            ADR.SaveData.LiveDataFlagPos = m_bitOffset++;
-            ADR.SaveData.SkipRTRFlagPos = m_bitOffset++;
-            ADR.SaveData.FlagForceCANTxPos = m_bitOffset++;
-            ADR.SaveData.FlagForceCANNormalPos = m_bitOffset++;
-            ADR.SaveData.FlagUseCAN2Pos = m_bitOffset++;
-            ADR.SaveData.FlagUseCAN1LoopBackPos = m_bitOffset++;
-            ADR.SaveData.FlagTimeAutoSendingPos = m_bitOffset++;
-            ADR.SaveData.FlagAutoLearningPos = m_bitOffset++;
-            ADR.SaveData.FlagValidIDReceivedCheckForTxNormalPos = m_bitOffset++;
-            ADR.SaveData.FlagLearnedTruckPos = m_bitOffset++;
-            ADR.SaveData.FlagUnknownTruckNotGeneratedPos = m_bitOffset++;
+            TempPos = 0;
+            ADR.SaveData.LiveDataFlagPos = TempPos++;
+            ADR.SaveData.SkipRTRFlagPos = TempPos++;
+            ADR.SaveData.FlagForceCANTxPos = TempPos++;
+            ADR.SaveData.FlagForceCANNormalPos = TempPos++;
+            ADR.SaveData.FlagUseCAN2Pos = TempPos++;
+            ADR.SaveData.FlagUseCAN1LoopBackPos = TempPos++;
+            ADR.SaveData.FlagTimeAutoSendingPos = TempPos++;
+            ADR.SaveData.FlagAutoLearningPos = TempPos++;
+            ADR.SaveData.FlagValidIDReceivedCheckForTxNormalPos = TempPos++;
+            ADR.SaveData.FlagLearnedTruckPos = TempPos++;
+            ADR.SaveData.FlagUnknownTruckNotGeneratedPos = TempPos++;
 
             address = (ushort)(address + 2);
 
@@ -692,11 +692,11 @@ namespace HEXMiner
             ADR.SaveData.CANRxMaskArrayWordsLength = ADR.SaveData.CANRxMaskArrayBytesLength / 2;
             for (int i = 0; i < ADR.SaveData.CANRxMaskCount; i++)
             {
-                BFWordAddress = 0;
+                TempPos = 0;
                 ADR.SaveData.CANRxMask[i].IDMask = address;
-                ADR.SaveData.CANRxMaskMessageOffsetIDMask = BFWordAddress;
+                ADR.SaveData.CANRxMaskMessageOffsetIDMask = TempPos;
                 address += 4;
-                BFWordAddress += 4;
+                TempPos += 4;
             }
             
 
@@ -709,11 +709,11 @@ namespace HEXMiner
             ADR.SaveData.CANRxFilterArrayWordsLength = ADR.SaveData.CANRxFilterArrayBytesLength / 2;
             for (int i = 0; i < ADR.SaveData.CANRxFilterCount; i++)
             {
-                BFWordAddress = 0;
+                TempPos = 0;
                 ADR.SaveData.CANRxFilter[i].IDFilter = address;
-                ADR.SaveData.CANRxFilterMessageOffsetIDFilter = BFWordAddress;
+                ADR.SaveData.CANRxFilterMessageOffsetIDFilter = TempPos;
                 address += 4;
-                BFWordAddress += 4;
+                TempPos += 4;
             }
 
             ADR.SaveData.CANTxIDStart = address;
@@ -765,21 +765,21 @@ namespace HEXMiner
             ADR.SaveData2.CANRxToTxArrayWordsLength = ADR.SaveData2.CANRxToTxArrayBytesLength / 2;
             for (int i = 0; i < ADR.SaveData2.CANRxToTxCount; i++)
             {
-                BFWordAddress = 0;
+                TempPos = 0;
                 ADR.SaveData2.CANRxToTx[i].RxID = address;
-                ADR.SaveData2.CANRxToTxMessageOffsetRxID = BFWordAddress;
+                ADR.SaveData2.CANRxToTxMessageOffsetRxID = TempPos;
                 address += 4;
-                BFWordAddress += 4;
+                TempPos += 4;
 
                 ADR.SaveData2.CANRxToTx[i].TxIDPos = address;
-                ADR.SaveData2.CANRxToTxMessageOffsetTxIDPos = BFWordAddress;
+                ADR.SaveData2.CANRxToTxMessageOffsetTxIDPos = TempPos;
                 address += 1;
-                BFWordAddress += 1;
+                TempPos += 1;
 
                 ADR.SaveData2.CANRxToTx[i].RxTxBytePos = address;
-                ADR.SaveData2.CANRxToTxMessageOffsetRxTxBytePos = BFWordAddress;
+                ADR.SaveData2.CANRxToTxMessageOffsetRxTxBytePos = TempPos;
                 address += 1;
-                BFWordAddress += 1;
+                TempPos += 1;
             }
 
             ADR.SaveData2BytesLength = (ushort)(address - ADR.SaveData2Structure);
@@ -929,36 +929,36 @@ namespace HEXMiner
             address += 2;
 
             ADR.Access.AccessFlags = address;
-            m_bitOffset = 0;
-            ADR.Access.FlSmallErrorTimePos = m_bitOffset++;
-            ADR.Access.FlE1ReadyToSendPos = m_bitOffset++;
-            ADR.Access.FlE1ProcessPos = m_bitOffset++;
-            ADR.Access.FlMiliSecondPassedPos = m_bitOffset++;
-            ADR.Access.Fl0x30ForSendingPos = m_bitOffset++;
-            ADR.Access.FlCANTxSweepPos = m_bitOffset++;
-            ADR.Access.FlCANRxToTxStartPos = m_bitOffset++;
-            ADR.Access.FlTimer1InterruptPassedPos = m_bitOffset++;
-            ADR.Access.FlTxNormalDataReceivedPos = m_bitOffset++;
-            ADR.Access.FlValidIDReceivedPos = m_bitOffset++;
-            ADR.Access.FlCAN250CheckStartPos = m_bitOffset++;
-            ADR.Access.FlCAN250CheckingPos = m_bitOffset++;
-            ADR.Access.FlCAN250BaudOKPos = m_bitOffset++;
-            ADR.Access.FlWaitBaudDetectPos = m_bitOffset++;
-            ADR.Access.FlDisableTxMessage1Pos = m_bitOffset++;
-            ADR.Access.FlDenySaveDataSavePos = m_bitOffset++;
+            TempPos = 0;
+            ADR.Access.FlSmallErrorTimePos = TempPos++;
+            ADR.Access.FlE1ReadyToSendPos = TempPos++;
+            ADR.Access.FlE1ProcessPos = TempPos++;
+            ADR.Access.FlMiliSecondPassedPos = TempPos++;
+            ADR.Access.Fl0x30ForSendingPos = TempPos++;
+            ADR.Access.FlCANTxSweepPos = TempPos++;
+            ADR.Access.FlCANRxToTxStartPos = TempPos++;
+            ADR.Access.FlTimer1InterruptPassedPos = TempPos++;
+            ADR.Access.FlTxNormalDataReceivedPos = TempPos++;
+            ADR.Access.FlValidIDReceivedPos = TempPos++;
+            ADR.Access.FlCAN250CheckStartPos = TempPos++;
+            ADR.Access.FlCAN250CheckingPos = TempPos++;
+            ADR.Access.FlCAN250BaudOKPos = TempPos++;
+            ADR.Access.FlWaitBaudDetectPos = TempPos++;
+            ADR.Access.FlDisableTxMessage1Pos = TempPos++;
+            ADR.Access.FlDenySaveDataSavePos = TempPos++;
 
             address = (ushort)(address + 2);
 
             ADR.Access.AccessFlags2 = address;
-            m_bitOffset = 0;
-            ADR.Access.FlagAutoLearningPos = m_bitOffset++;
-            ADR.Access.FlagAutoBaudDetectRequestPos = m_bitOffset++;
-            ADR.Access.FlagAutoBaudDetectProcessPos = m_bitOffset++;
-            ADR.Access.FlagAutoBaudDetectOKPos = m_bitOffset++;
-            ADR.Access.FlCAN500CheckStartPos = m_bitOffset++;
-            ADR.Access.FlCAN500CheckingPos = m_bitOffset++;
-            ADR.Access.FlCAN500BaudOKPos = m_bitOffset++;
-            ADR.Access.FlagCheckECUNormalModePos = m_bitOffset++;
+            TempPos = 0;
+            ADR.Access.FlagAutoLearningPos = TempPos++;
+            ADR.Access.FlagAutoBaudDetectRequestPos = TempPos++;
+            ADR.Access.FlagAutoBaudDetectProcessPos = TempPos++;
+            ADR.Access.FlagAutoBaudDetectOKPos = TempPos++;
+            ADR.Access.FlCAN500CheckStartPos = TempPos++;
+            ADR.Access.FlCAN500CheckingPos = TempPos++;
+            ADR.Access.FlCAN500BaudOKPos = TempPos++;
+            ADR.Access.FlagCheckECUNormalModePos = TempPos++;
 
             address = (ushort)(address + 2);
 
@@ -1088,39 +1088,39 @@ namespace HEXMiner
             ADR.SaveData3.CANTxArrayWordsLength = ADR.SaveData3.CANTxArrayBytesLength / 2;
             for (int i = 0; i < ADR.SaveData3.CANTxCount; i++)
             {
-                BFWordAddress = 0;
+                TempPos = 0;
                 ADR.SaveData3.CANTx[i].IDNew = address;
-                ADR.SaveData3.CANTxMessageOffsetIDNew = BFWordAddress;
+                ADR.SaveData3.CANTxMessageOffsetIDNew = TempPos;
                 address += 4;
-                BFWordAddress += 4;
+                TempPos += 4;
 
                 ADR.SaveData3.CANTx[i].Data0 = address;
-                ADR.SaveData3.CANTxMessageOffsetData0 = BFWordAddress;
+                ADR.SaveData3.CANTxMessageOffsetData0 = TempPos;
                 address += 2;
-                BFWordAddress += 2;
+                TempPos += 2;
 
                 ADR.SaveData3.CANTx[i].Data1 = address;
-                ADR.SaveData3.CANTxMessageOffsetData1 = BFWordAddress;
+                ADR.SaveData3.CANTxMessageOffsetData1 = TempPos;
                 address += 2;
-                BFWordAddress += 2;
+                TempPos += 2;
 
                 ADR.SaveData3.CANTx[i].Data2 = address;
-                ADR.SaveData3.CANTxMessageOffsetData2 = BFWordAddress;
+                ADR.SaveData3.CANTxMessageOffsetData2 = TempPos;
                 address += 2;
-                BFWordAddress += 2;
+                TempPos += 2;
 
                 ADR.SaveData3.CANTx[i].Data3 = address;
-                ADR.SaveData3.CANTxMessageOffsetData3 = BFWordAddress;
+                ADR.SaveData3.CANTxMessageOffsetData3 = TempPos;
                 address += 2;
-                BFWordAddress += 2;
+                TempPos += 2;
 
                 ADR.SaveData3.CANTx[i].LengthDelay = address;
-                ADR.SaveData3.CANTxMessageOffsetLengthDelay = BFWordAddress;
-                ADR.SaveData3.CANTxMessageOffsetDelay = BFWordAddress;
-                BFWordAddress++;
-                ADR.SaveData3.CANTxMessageOffsetDataLength = BFWordAddress;
+                ADR.SaveData3.CANTxMessageOffsetLengthDelay = TempPos;
+                ADR.SaveData3.CANTxMessageOffsetDelay = TempPos;
+                TempPos++;
+                ADR.SaveData3.CANTxMessageOffsetDataLength = TempPos;
                 address += 2;
-                BFWordAddress += 2;
+                TempPos += 2;
             }
             ADR.SaveData3BytesLength = (ushort)(address - ADR.SaveData3Structure);
         }
