@@ -50,7 +50,7 @@ namespace HEXMiner
         private Boolean FlFastTraceCommandReceived = false;
         private Boolean FlRWCommandReceived = false;
 
-        private byte[] DebugUartBuffer = new byte[65536];
+        private byte[] DebugUartBuffer = new byte[DEBUG_BUFFER_LENGTH];
         private int DebugBufferPosition = 0;
         private int DebugLastStartBytePosition = 0;
 
@@ -722,7 +722,6 @@ namespace HEXMiner
             int i = board.Index;
             bConnect.Enabled = true;
             bConnect.Text = "Start";
-            Exception e;
             if (board.Type == BoardType.Icarus)
             {
                 try
@@ -735,8 +734,7 @@ namespace HEXMiner
                 }
                 catch (Exception ex)
                 {
-                    e = ex;
-                    vDebugInfo.Items.Add("ICA Close ERROR | " + e.Message);
+                    vDebugInfo.Items.Add("ICA Close ERROR | " + ex.Message);
                 }
 
                 // The shift runs even when the close threw, so the failed entry is still taken out
@@ -760,8 +758,7 @@ namespace HEXMiner
                 }
                 catch (Exception ex)
                 {
-                    e = ex;
-                    vDebugInfo.Items.Add("Klondike Close ERROR | " + e.Message);
+                    vDebugInfo.Items.Add("Klondike Close ERROR | " + ex.Message);
                 }
 
                 for (int j = i; j < Klondike.Length - 1; j++)
@@ -796,8 +793,7 @@ namespace HEXMiner
                 }
                 catch (Exception ex)
                 {
-                    e = ex;
-                    vDebugInfo.Items.Add("Avalon Close ERROR | " + e.Message);
+                    vDebugInfo.Items.Add("Avalon Close ERROR | " + ex.Message);
                 }
 
                 // Shifts the later boards down one slot. After this, indices held elsewhere for
@@ -923,18 +919,15 @@ namespace HEXMiner
                         // header, at bytes 76..79 of the data.
                         if (pool.FLAG_USE_DEBUG_REPLY)
                         {
-                            uint minnonce = 0;
-                            minnonce = System.BitConverter.ToUInt32(work.Data, 76);
-                            nonce = minnonce;
+                            nonce = System.BitConverter.ToUInt32(work.Data, 76);
                         }
                         this.BackgroundWorkerAddDebugInfo("newNonce: " + Utils.ToString(nonce));
                         this.BackgroundWorkerAddDebugInfo("newData: " + Utils.ToString(work.Data));
                     }
 
-                    Boolean flagFoundShare = false;
                     // Scans WorkSize (4096) nonces per loop pass and advances nonce by reference,
                     // so cancellation is checked at least every 4096 hashes.
-                    flagFoundShare = work.FindShareFromMidState(ref nonce, WorkSize, false);
+                    Boolean flagFoundShare = work.FindShareFromMidState(ref nonce, WorkSize, false);
 
                     if (flagFoundShare)
                     {

@@ -33,7 +33,7 @@ namespace HEXMiner
             }
         }
 
-        public int QueueLength = 256;
+        public int QueueLength = QUEUE_LENGTH;
         const int DEFAULT_HASH_CLOCK = 450;
         const int DEFAULT_XCLKIN_CLOCK = 32;
         const int DEFAULT_CHIP_COUNT = 16;
@@ -44,7 +44,7 @@ namespace HEXMiner
         const int PROTOCOL_KLONDIKE = 1;
         const int PROTOCOL_AVALON = 2;
 
-        public TChipInfo[] Chip = new TChipInfo[16];
+        public TChipInfo[] Chip = new TChipInfo[CHIP_COUNT];
 
         public long StartTicks = DateTime.Now.Ticks;
         public long AgeTicks = 0;
