@@ -23,12 +23,11 @@ namespace HEXMiner
             string StringToDisplay;
             int j, k;
             bool fGolden;
-            uint vNonce;
 
             if (vUseGlobalStatistics.Checked)
             {
                 LastAvalonDisplayDelay++;
-                if (LastAvalonDisplayDelay > 10)
+                if (LastAvalonDisplayDelay > LAST_AVALON_DISPLAY_TIMEOUT)
                 {
                     LastAvalonDisplayDelay = 0;
 
@@ -93,7 +92,7 @@ namespace HEXMiner
                 if (LastAvalonIndex >= 0)
                 {
                     LastAvalonDisplayDelay++;
-                    if (LastAvalonDisplayDelay > 10)
+                    if (LastAvalonDisplayDelay > LAST_AVALON_DISPLAY_TIMEOUT)
                     {
                         LastAvalonDisplayDelay = 0;
 
@@ -194,7 +193,7 @@ namespace HEXMiner
                             {
                                 if (LastAvalonIndex < 0) LastAvalonIndex = 0;
                    
-                                if (FoundNonceDisplayDelay >= 10)
+                                if (FoundNonceDisplayDelay >= FOUND_NONCE_DISPLAY_TIMEOUT)
                                 {
                                     FoundNonceDisplayDelay = 0;
 
@@ -261,8 +260,7 @@ namespace HEXMiner
                                 // lookup grows with the number of nonces found for that job.
                                 foreach (uint vGNonce in Avalon[i].JsonWorkQueue[Avalon[i].MCUDevice.vLastNonceBufferedID].GoldenNonces)
                                 {
-                                    vNonce = vGNonce;
-                                    if (vNonce == Avalon[i].MCUDevice.vLastNonceBufferedValue)
+                                    if (vGNonce == Avalon[i].MCUDevice.vLastNonceBufferedValue)
                                     {
                                         fGolden = true;
                                         break;
@@ -288,7 +286,7 @@ namespace HEXMiner
                                             Array.Resize(ref PreviousDataWatch, 0);
                                         }
                                         Array.Resize(ref PreviousDataWatch, PreviousDataWatch.Length + 1);
-                                        PreviousDataWatch[PreviousDataWatch.Length - 1] = "LastFoundNonce[" + i + "][" + Avalon[i].MCUDevice.vLastNonceBufferedID + "]: " + Avalon[i].LastFoundNonce.ToString("X8") + "    ZeroBytes = " + Avalon[i].LastZeroBytes; ;
+                                        PreviousDataWatch[PreviousDataWatch.Length - 1] = "LastFoundNonce[" + i + "][" + Avalon[i].MCUDevice.vLastNonceBufferedID + "]: " + Avalon[i].LastFoundNonce.ToString("X8") + "    ZeroBytes = " + Avalon[i].LastZeroBytes;
                                         listBoxInfo.Items.Add(PreviousDataWatch[PreviousDataWatch.Length - 1]);
                                         vDebugInfo.Items.Add("Avalon[" + i + "] | " + System.DateTime.Now + " | FoundNonce=0x" + Avalon[i].LastFoundNonce.ToString("X8"));
                                     }
@@ -478,9 +476,9 @@ namespace HEXMiner
 
         /// <summary>
         /// Toggles the port. If it is open, the port is closed and the connection state is reset.
-        /// If not, a name of the form COMn opens that port directly and sets the status to 2. A
-        /// name shorter than 4 characters, such as an empty one, is not opened here; it starts
-        /// auto-connect with status 1 instead.
+        /// If not, a name of the form COMn opens that port directly and sets the status to
+        /// AUTO_ASK. A name shorter than 4 characters, such as an empty one, is not opened here; it
+        /// starts auto-connect with status AUTO_START instead.
         /// </summary>
         private void ButtonAutoConnectClick(SerialPort serialPort)
         {
@@ -740,7 +738,7 @@ namespace HEXMiner
             WriteRequestSend(serialPortAvalonTest, ADR.AVA_Data.LastNonce, 2);
         }
 
-        private void vFlagSendwork_CheckedChanged(object sender, EventArgs e)
+        private void vFlagSendWork_CheckedChanged(object sender, EventArgs e)
         {
             BitUpdateInRAMAndSend(serialPortAvalonTest, ADR.AVA_Data.Flags, ADR.AVA_Data.FlagSendWorkPos, vFlagSendWork.Checked);
         }

@@ -2134,7 +2134,7 @@ namespace HEXMiner
             this.vFlagSendWork.TabIndex = 192;
             this.vFlagSendWork.Text = "SendWork";
             this.vFlagSendWork.UseVisualStyleBackColor = true;
-            this.vFlagSendWork.CheckedChanged += new System.EventHandler(this.vFlagSendwork_CheckedChanged);
+            this.vFlagSendWork.CheckedChanged += new System.EventHandler(this.vFlagSendWork_CheckedChanged);
             // 
             // lLastNonce
             // 
