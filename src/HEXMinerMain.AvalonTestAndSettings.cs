@@ -377,11 +377,9 @@ namespace HEXMiner
                 // Each list is written between a header and a matching "...Index" marker. An item
                 // whose text equals the marker would end the list early when loading.
                 writer.WriteLine("[Pool]");
-                string str;
                 foreach (object obj in vPool.Items)
                 {
-                    str = (string)obj;
-                    writer.WriteLine(str);
+                    writer.WriteLine((string)obj);
                 }
                 writer.WriteLine("[PoolIndex]");
                 writer.WriteLine(vPool.SelectedIndex);
@@ -389,8 +387,7 @@ namespace HEXMiner
                 writer.WriteLine("[UserName]");
                 foreach (object obj in vUserName.Items)
                 {
-                    str = (string)obj;
-                    writer.WriteLine(str);
+                    writer.WriteLine((string)obj);
                 }
 
                 writer.WriteLine("[UserNameIndex]");
@@ -399,8 +396,7 @@ namespace HEXMiner
                 writer.WriteLine("[Password]");
                 foreach (object obj in vPassword.Items)
                 {
-                    str = (string)obj;
-                    writer.WriteLine(str);
+                    writer.WriteLine((string)obj);
                 }
 
                 writer.WriteLine("[PasswordIndex]");
@@ -409,8 +405,7 @@ namespace HEXMiner
                 writer.WriteLine("[StratumConverterOptions]");
                 foreach (object obj in vStratumConverterOptions.Items)
                 {
-                    str = (string)obj;
-                    writer.WriteLine(str);
+                    writer.WriteLine((string)obj);
                 }
 
                 writer.WriteLine("[StratumConverterOptionsIndex]");
@@ -671,8 +666,7 @@ namespace HEXMiner
         {
             if (e.Shift)
             {
-                Keys keyCode = e.KeyCode;
-                if (keyCode != Keys.Delete)
+                if (e.KeyCode != Keys.Delete)
                 {
                 }
                 else if (comboBox.SelectedIndex >= 0)
