@@ -1435,8 +1435,7 @@ namespace HEXMiner
         /// </summary>
         public byte[] ReadRequestArrayPrepare(int address, int dataCount)
         {
-            // The buffer size reuses the auto-connect timeout constant.
-            byte[] MessageArray = new byte[AUTO_WAIT_ANSWER_TIMEOUT];
+            byte[] MessageArray = new byte[10];
             int i = 0;
             byte Data = 0;
             byte CS = 0;
@@ -1481,7 +1480,7 @@ namespace HEXMiner
         /// </summary>
         public byte[] WriteRequestArrayPrepare(int address, int dataCount)
         {
-            byte[] MessageArray = new byte[(AUTO_WAIT_ANSWER_TIMEOUT + dataCount * 2)];
+            byte[] MessageArray = new byte[10 + dataCount * 2];
             int i = 0;
             byte Data = 0;
             byte CS = 0;
