@@ -13,7 +13,6 @@ namespace HEXMiner
 
         private void LoadAddresses()
         {
-            byte ByteCntr;
             uint ArrCounter;
             int TempCntr;
             ushort TempPos;
@@ -50,10 +49,10 @@ namespace HEXMiner
             ADR.BUCK_Data.Flags = CurrentAddress;
             // The three buck option bits share the single Flags word and are told apart only by
             // bit position 0, 1 and 2. Reordering these lines changes which bit each option reads.
-            ByteCntr = 0;
-            ADR.BUCK_Data.UseVoltageTrackingPos = ByteCntr++;
-            ADR.BUCK_Data.UseFinestIncreasePos = ByteCntr++;
-            ADR.BUCK_Data.UseFinestDecreasePos = ByteCntr++;
+            TempPos = 0;
+            ADR.BUCK_Data.UseVoltageTrackingPos = TempPos++;
+            ADR.BUCK_Data.UseFinestIncreasePos = TempPos++;
+            ADR.BUCK_Data.UseFinestDecreasePos = TempPos++;
             CurrentAddress = (ushort)(CurrentAddress + 2);
 
            
@@ -167,15 +166,15 @@ namespace HEXMiner
             ADR.AVA_Data.Flags = CurrentAddress;
             // Eight flag bits, positions 0 to 7, are packed into the one Flags word. The counter
             // starts at zero, so the order of these lines decides each bit number.
-            ByteCntr = 0;
-            ADR.AVA_Data.FlagReceivedNoncePos = ByteCntr++;
-            ADR.AVA_Data.FlagSendWorkPos = ByteCntr++;
-            ADR.AVA_Data.FlagReceivedBitPos = ByteCntr++;
-            ADR.AVA_Data.FlagSendTestWorkPos = ByteCntr++;
-            ADR.AVA_Data.FlagStopWorkPos = ByteCntr++;
-            ADR.AVA_Data.FlagSendWorkBranch2 = ByteCntr++;
-            ADR.AVA_Data.FlagSendTestInitWorkPos = ByteCntr++;
-            ADR.AVA_Data.FlagDebugBreakPos = ByteCntr++;
+            TempPos = 0;
+            ADR.AVA_Data.FlagReceivedNoncePos = TempPos++;
+            ADR.AVA_Data.FlagSendWorkPos = TempPos++;
+            ADR.AVA_Data.FlagReceivedBitPos = TempPos++;
+            ADR.AVA_Data.FlagSendTestWorkPos = TempPos++;
+            ADR.AVA_Data.FlagStopWorkPos = TempPos++;
+            ADR.AVA_Data.FlagSendWorkBranch2 = TempPos++;
+            ADR.AVA_Data.FlagSendTestInitWorkPos = TempPos++;
+            ADR.AVA_Data.FlagDebugBreakPos = TempPos++;
             CurrentAddress = (ushort)(CurrentAddress + 2);
             ADR.AVA_Data.ReceivedNonce = CurrentAddress;
             CurrentAddress = (ushort)(CurrentAddress + 4);
