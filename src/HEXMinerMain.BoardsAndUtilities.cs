@@ -350,9 +350,8 @@ namespace HEXMiner
             uint StartNonceLoc;
             if (Avalon[index].JsonPool.FLAG_USE_DEBUG_REPLY)
             {
-                StartNonceLoc = 0;
                 StartNonceLoc = BitConverter.ToUInt32(Avalon[index].JsonWork.Data, 76);
-                StartNonceLoc = StartNonceLoc - 109980;
+                StartNonceLoc = StartNonceLoc - DETECT_DELAY_COUNT;
                 Buffer.BlockCopy(BitConverter.GetBytes(StartNonceLoc), 0, AvalonNonces, 0, 4);
             }
 
@@ -399,9 +398,8 @@ namespace HEXMiner
             uint StartNonceLoc;
             if (Avalon[index].JsonPool.FLAG_USE_DEBUG_REPLY)
             {
-                StartNonceLoc = 0;
                 StartNonceLoc = BitConverter.ToUInt32(Avalon[index].JsonWork.Data, 76);
-                StartNonceLoc = StartNonceLoc - 109980;
+                StartNonceLoc = StartNonceLoc - DETECT_DELAY_COUNT;
                 Buffer.BlockCopy(BitConverter.GetBytes(StartNonceLoc), 0, AvalonNonces, 0, 4);
             }
 
