@@ -105,7 +105,7 @@ namespace HEXMiner
         public bool FlagNewBlock = false;
         public int BlockCounter = 0;
         public int LastZeroBytes = 0;
-        public int ReceivedShareTimeout = 100;
+        public int ReceivedShareTimeout = RESET_SERIAL_TIMEOUT;
         public int TryReConnect = 0;
         public int FailReConnect = 0;
 
